@@ -392,6 +392,7 @@ public class ControlGame : MonoBehaviour
 		Vector3 position = gameObject.transform.position;
 		position.z = position.z * Global.GetScaleHeight();
 		gameObject.transform.position = position;
+		this.MostrarCartelesCPU();
 		this.NextState();
 	}
 
