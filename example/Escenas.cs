@@ -9,7 +9,9 @@ public static partial class Escenas
 	public static void Registrar()
 	{
 		Engine.Build(Prefabs.Registrar);
+		Engine.RegisterScene("Title", Titulo);
 		Engine.RegisterScene("TestDice", Partida);
+		Engine.RegisterScene("NewTitle", NuevoTitulo);
 	}
 
 	public static GameObject Objeto(string nombre, float x, float y, float z, Transform padre)
