@@ -82,7 +82,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// The object whose enabled collider the ray through a screen point hits first.
+		/// The object whose enabled collider the ray through a screen point hits first; of two at
+		/// the same depth, the one made last, drawn on top.
 		/// </summary>
 		public GameObject Pick(Vector3 screenPoint)
 		{
@@ -92,7 +93,7 @@ namespace UnityEngine
 			foreach (Collider c in Physics.Colliders())
 			{
 				float distancia = c.transform.position.z - rayo.origin.z;
-				if (distancia >= nearClipPlane && distancia <= farClipPlane && distancia < distanciaMejor && c.Contiene(rayo.origin))
+				if (distancia >= nearClipPlane && distancia <= farClipPlane && distancia <= distanciaMejor && c.Contiene(rayo.origin))
 				{
 					mejor = c.gameObject;
 					distanciaMejor = distancia;

@@ -18,7 +18,7 @@ namespace UnityEngine
 		static readonly List<Coroutine> rutinas = new List<Coroutine>();
 		static readonly List<Object> porDestruir = new List<Object>();
 		static readonly Dictionary<string, Action> escenas = new Dictionary<string, Action>();
-		static readonly Dictionary<string, MethodInfo> metodos = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> metodos = new Dictionary<(Type, string, int), MethodInfo>();
 		static int construyendo;
 		static string escenaPendiente;
 		internal static int frame;
@@ -99,6 +99,7 @@ namespace UnityEngine
 				}
 			}
 			objetos.Clear();
+			version++;
 			rutinas.Clear();
 			porDestruir.Clear();
 			Physics.Reiniciar();
@@ -136,11 +137,13 @@ namespace UnityEngine
 			{
 				if (mb.iniciado && mb.enabled && !mb.destruido && mb.gameObject.activeInHierarchy)
 				{
-					Llamar(mb, "Update");
+					Actualizar(mb);
 				}
 			}
-			foreach (Coroutine c in rutinas.ToArray())
+			int cuantas = rutinas.Count;
+			for (int i = 0; i < cuantas; i++)
 			{
+				Coroutine c = rutinas[i];
 				if (c.dueño.destruido || !c.dueño.gameObject.activeInHierarchy)
 				{
 					c.terminada = true;
@@ -166,8 +169,20 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>
+		/// Counts every change to the scene's objects and components, so that the lists made from
+		/// them are made again only when they change.
+		/// </summary>
+		internal static int version;
+		static int versionComportamientos = -1;
+		static List<MonoBehaviour> comportamientos;
+
 		static List<MonoBehaviour> Comportamientos()
 		{
+			if (versionComportamientos == version)
+			{
+				return comportamientos;
+			}
 			List<MonoBehaviour> lista = new List<MonoBehaviour>();
 			foreach (GameObject go in objetos)
 			{
@@ -180,11 +195,14 @@ namespace UnityEngine
 					}
 				}
 			}
+			versionComportamientos = version;
+			comportamientos = lista;
 			return lista;
 		}
 
 		internal static void Registrar(GameObject go)
 		{
+			version++;
 			objetos.Add(go);
 		}
 
@@ -193,6 +211,7 @@ namespace UnityEngine
 		/// </summary>
 		internal static void HacerAsset(GameObject go)
 		{
+			version++;
 			go.esAsset = true;
 			objetos.Remove(go);
 			foreach (Component c in go.componentes)
@@ -207,6 +226,7 @@ namespace UnityEngine
 
 		internal static void ComponenteNuevo(Component c)
 		{
+			version++;
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (mb == null || c.gameObject.esAsset)
 			{
@@ -219,6 +239,26 @@ namespace UnityEngine
 			else if (c.gameObject.activeInHierarchy)
 			{
 				Despertar(mb);
+			}
+		}
+
+		/// <summary>
+		/// Update is called every frame, so each behaviour keeps it as a delegate.
+		/// </summary>
+		static void Actualizar(MonoBehaviour mb)
+		{
+			if (mb.update == null)
+			{
+				MethodInfo m = BuscarMetodo(mb.GetType(), "Update", 0);
+				mb.update = m == null || m.GetParameters().Length > 0 || m.ReturnType != typeof(void) ? delegate { } : (Action)m.CreateDelegate(typeof(Action), mb);
+			}
+			try
+			{
+				mb.update();
+			}
+			catch (Exception e)
+			{
+				Excepcion(e);
 			}
 		}
 
@@ -307,6 +347,7 @@ namespace UnityEngine
 			{
 				return;
 			}
+			version++;
 			GameObject go = o as GameObject;
 			if (go == null)
 			{
@@ -425,6 +466,7 @@ namespace UnityEngine
 				{
 					mb.despierto = false;
 					mb.iniciado = false;
+					mb.update = null;
 				}
 				go.componentes.Add(copia);
 				mapa[c] = copia;
@@ -477,7 +519,7 @@ namespace UnityEngine
 		/// </summary>
 		internal static MethodInfo BuscarMetodo(Type tipo, string nombre, int parametros)
 		{
-			string clave = tipo.FullName + "." + nombre + "/" + parametros;
+			(Type, string, int) clave = (tipo, nombre, parametros);
 			MethodInfo encontrado;
 			if (metodos.TryGetValue(clave, out encontrado))
 			{

@@ -131,7 +131,15 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component
 		{
-			return (T)GetComponent(typeof(T));
+			foreach (Component c in componentes)
+			{
+				T encontrado = c as T;
+				if (encontrado != null && !c.destruido)
+				{
+					return encontrado;
+				}
+			}
+			return null;
 		}
 
 		public Component GetComponent(Type type)
@@ -266,6 +274,7 @@ namespace UnityEngine
 	{
 		internal bool despierto;
 		internal bool iniciado;
+		internal Action update;
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{

@@ -16,6 +16,7 @@ namespace UnityEngine
 		/// The box around the object's position, in x and y.
 		/// </summary>
 		public Vector2 size = new Vector2(1, 1);
+		internal Rigidbody cuerpo;
 
 		internal bool Contiene(Vector3 punto)
 		{
@@ -108,20 +109,44 @@ namespace UnityEngine
 
 	internal static class Physics
 	{
-		static readonly HashSet<KeyValuePair<Collider, Collider>> contactos = new HashSet<KeyValuePair<Collider, Collider>>();
+		static readonly HashSet<(Collider, Collider)> contactos = new HashSet<(Collider, Collider)>();
 
-		internal static List<Collider> Colliders()
+		static int version = -1;
+		static readonly List<Collider> colliders = new List<Collider>();
+		static readonly List<Rigidbody> cuerpos = new List<Rigidbody>();
+
+		static void Listar()
 		{
-			List<Collider> lista = new List<Collider>();
+			if (version == Engine.version)
+			{
+				return;
+			}
+			version = Engine.version;
+			colliders.Clear();
+			cuerpos.Clear();
 			foreach (GameObject go in Engine.objetos)
 			{
 				Collider c = go.GetComponent<Collider>();
-				if (c != null && c.enabled && go.activeInHierarchy)
+				Rigidbody rb = go.GetComponent<Rigidbody>();
+				if (c != null)
 				{
-					lista.Add(c);
+					c.cuerpo = rb;
+					colliders.Add(c);
+				}
+				if (rb != null)
+				{
+					cuerpos.Add(rb);
 				}
 			}
-			return lista;
+		}
+
+		/// <summary>
+		/// The enabled colliders of the scene's active objects.
+		/// </summary>
+		internal static List<Collider> Colliders()
+		{
+			Listar();
+			return colliders.FindAll(c => c.enabled && c.gameObject.activeInHierarchy);
 		}
 
 		internal static void Reiniciar()
@@ -135,47 +160,47 @@ namespace UnityEngine
 		/// </summary>
 		internal static void Paso(float dt)
 		{
-			foreach (GameObject go in Engine.objetos.ToArray())
+			Listar();
+			foreach (Rigidbody rb in cuerpos.ToArray())
 			{
-				Rigidbody rb = go.GetComponent<Rigidbody>();
-				if (rb != null && !rb.isKinematic && !rb.IsSleeping() && go.activeInHierarchy)
+				if (!rb.isKinematic && !rb.IsSleeping() && rb.gameObject.activeInHierarchy && rb != null)
 				{
 					rb.Paso(dt);
 				}
 			}
 			List<Collider> colliders = Colliders();
-			HashSet<KeyValuePair<Collider, Collider>> ahora = new HashSet<KeyValuePair<Collider, Collider>>();
+			HashSet<(Collider, Collider)> ahora = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < colliders.Count; i++)
 			{
 				Collider a = colliders[i];
-				if (a.rigidbody == null)
+				if (a.cuerpo == null)
 				{
 					continue;
 				}
 				for (int j = 0; j < colliders.Count; j++)
 				{
 					Collider b = colliders[j];
-					if (i != j && (a.isTrigger || b.isTrigger) && (b.rigidbody == null || i < j) && a.Solapa(b))
+					if (i != j && (a.isTrigger || b.isTrigger) && (b.cuerpo == null || i < j) && a.Solapa(b))
 					{
-						ahora.Add(new KeyValuePair<Collider, Collider>(a, b));
+						ahora.Add((a, b));
 					}
 				}
 			}
-			foreach (KeyValuePair<Collider, Collider> par in ahora)
+			foreach ((Collider, Collider) par in ahora)
 			{
 				if (!contactos.Contains(par))
 				{
-					par.Key.gameObject.SendMessage("OnTriggerEnter", par.Value);
-					par.Value.gameObject.SendMessage("OnTriggerEnter", par.Key);
+					par.Item1.gameObject.SendMessage("OnTriggerEnter", par.Item2);
+					par.Item2.gameObject.SendMessage("OnTriggerEnter", par.Item1);
 				}
 			}
-			foreach (KeyValuePair<Collider, Collider> par in contactos)
+			foreach ((Collider, Collider) par in contactos)
 			{
-				bool siguen = par.Key.enabled && par.Value.enabled && par.Key != null && par.Value != null;
+				bool siguen = par.Item1.enabled && par.Item2.enabled && par.Item1 != null && par.Item2 != null;
 				if (!ahora.Contains(par) && siguen)
 				{
-					par.Key.gameObject.SendMessage("OnTriggerExit", par.Value);
-					par.Value.gameObject.SendMessage("OnTriggerExit", par.Key);
+					par.Item1.gameObject.SendMessage("OnTriggerExit", par.Item2);
+					par.Item2.gameObject.SendMessage("OnTriggerExit", par.Item1);
 				}
 			}
 			contactos.Clear();
