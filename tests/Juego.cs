@@ -70,6 +70,80 @@ public class Juego : IDisposable
 		return (T)objeto.GetType().GetField(nombre, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(objeto);
 	}
 
+	static readonly string[] fichas = {"FichaRoja", "FichaVerde", "FichaAmarilla", "FichaAzul"};
+
+	/// <summary>
+	/// Token t (0 to 3) of a seat.
+	/// </summary>
+	public static Ficha Ficha(int jugador, int t)
+	{
+		return Buscar(fichas[jugador] + "(Clone)#" + (t + 1)).GetComponent<Ficha>();
+	}
+
+	public static int Turno { get { return Campo<int>(Control, "TurnoJugador"); } }
+
+	public static int Casilla(Ficha ficha) { return ficha.DevuelveCasilla() == null ? 0 : ficha.DevuelveCasilla().numero; }
+
+	/// <summary>
+	/// Saves a match as GuardarPartida does, each seat's tokens on the squares given (0 at home),
+	/// and resumes it until the seat in turn is to throw.
+	/// </summary>
+	public void Reanudar(int turno, params int[][] casillas)
+	{
+		int[] posiciones = new int[16];
+		int[] duenyos = new int[16];
+		for (int i = 0; i < 16; i++)
+		{
+			duenyos[i] = i % 4;
+			posiciones[i] = i / 4 < casillas[i % 4].Length ? casillas[i % 4][i / 4] : 0;
+		}
+		EasySave.save(posiciones, "PosicionesCasillas");
+		EasySave.save(duenyos, "NumeroJugador");
+		EasySave.saveInt(turno, "TurnoJugador");
+		EasySave.saveBool(true, "PartidaGuardada");
+		Cargar("TestDice");
+		EsperarA(() => Control.state == ControlGame.State.TirarDado);
+	}
+
+	public void EsperarA(Func<bool> condicion, float maximo = 30)
+	{
+		for (int i = 0; i < maximo * 60 && !condicion(); i++)
+			Esperar(1 / 60f);
+		Assert.True(condicion());
+	}
+
+	// The die's rotation that leaves each face, 1 to 6, toward the camera.
+	static readonly Vector3[] caras = {Vector3.zero, new Vector3(0, 90, 0), new Vector3(-90, 0, 0), new Vector3(180, 0, 0), Vector3.zero, new Vector3(90, 0, 0), new Vector3(0, -90, 0)};
+
+	/// <summary>
+	/// Lets the seat in turn throw, dragging its house when a player's is to be dragged, and has
+	/// the dice land showing the faces given; returns once they are read.
+	/// </summary>
+	public void Tirar(params int[] valores)
+	{
+		EsperarA(() => Control.state == ControlGame.State.TirarDado);
+		int turno = Turno;
+		if (Buscar(turno.ToString()).collider.enabled)
+			Ejecutar("drag " + turno + " 0,0");
+		Func<ControlGame.Dado> dado = () => Campo<ControlGame.Dado[]>(Control, "dados")[turno];
+		EsperarA(() => !dado().dado.rigidbody.isKinematic && !dado().dado.rigidbody.IsSleeping());
+		GameObject[] lanzados = {dado().dado, dado().dado2};
+		for (int i = 0; i < valores.Length; i++)
+		{
+			lanzados[i].transform.rotation = Quaternion.Euler(caras[valores[i]]);
+			lanzados[i].rigidbody.angularVelocity = Vector3.zero;
+		}
+		EsperarA(() => lanzados[0].rigidbody.isKinematic);
+	}
+
+	/// <summary>
+	/// Drags token t of a seat onto a square.
+	/// </summary>
+	public void Mover(int jugador, int t, int casilla)
+	{
+		Ejecutar("drag " + fichas[jugador] + "(Clone)#" + (t + 1) + " Casilla" + casilla);
+	}
+
 	public static ControlGame Control { get { return Buscar("ControlGame").GetComponent<ControlGame>(); } }
 
 	public void Dispose()

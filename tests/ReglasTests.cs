@@ -1,0 +1,153 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The rules a single-die match rests on; yellow (a player) against blue (the CPU).
+/// </summary>
+public class ReglasTests
+{
+	static readonly int[] nada = new int[0];
+	static readonly int[] amarilloContraAzul = {2, 2, 0, 1};
+
+	static bool Movible(int t) { return Juego.Ficha(2, t).collider.enabled; }
+
+	static int Destino(int t) { return Juego.Campo<int>(Juego.Ficha(2, t), "CasillaDeDestino"); }
+
+	static Juego Partida(int[] amarillas, int[] azules, int seisCuenta7 = 0)
+	{
+		Juego juego = new Juego();
+		Juego.GuardarOpciones(amarilloContraAzul, new int[4], seisCuenta7: seisCuenta7);
+		juego.Reanudar(2, nada, nada, amarillas, azules);
+		return juego;
+	}
+
+	[Fact]
+	public void M6_MatarMandaLaVictimaACasaYCuenta20()
+	{
+		using (Juego juego = Partida(new int[] {10, 30}, new int[] {14}))
+		{
+			juego.Tirar(4);
+			juego.EsperarA(() => Movible(0));
+			juego.Mover(2, 0, 14);
+			juego.EsperarA(() => Movible(1));
+			Assert.Null(Juego.Ficha(3, 0).DevuelveCasilla());
+			Assert.True(Vector3.Distance(Juego.Ficha(3, 0).transform.position, Juego.Buscar("3").transform.position) < 3);
+			Assert.Equal(26 + 20, Destino(1));
+			Assert.Contains("sound: 03-captura", juego.salida.ToString());
+		}
+	}
+
+	[Fact]
+	public void M6_EnUnSeguroNoSeMata()
+	{
+		using (Juego juego = Partida(new int[] {8}, new int[] {12}))
+		{
+			juego.Tirar(4);
+			juego.EsperarA(() => Movible(0));
+			juego.Mover(2, 0, 12);
+			juego.EsperarA(() => Juego.Turno == 3);
+			Assert.Equal(12, Juego.Casilla(Juego.Ficha(3, 0)));
+			Assert.Equal(12, Juego.Casilla(Juego.Ficha(2, 0)));
+		}
+	}
+
+	[Fact]
+	public void M6_AlSalirSeMataALaUltimaQueLlegoALaSalida()
+	{
+		using (Juego juego = new Juego())
+		{
+			Juego.GuardarOpciones(new int[] {1, 2, 0, 1}, new int[4]);
+			juego.Reanudar(2, new int[] {5}, nada, new int[] {30}, new int[] {5});
+			juego.Tirar(5);
+			juego.EsperarA(() => Movible(0));
+			Assert.Equal(26 + 20, Destino(0));
+			Assert.Equal(5, Juego.Casilla(Juego.Ficha(2, 1)));
+			Assert.Equal(5, Juego.Casilla(Juego.Ficha(0, 0)));
+			Assert.Null(Juego.Ficha(3, 0).DevuelveCasilla());
+		}
+	}
+
+	[Fact]
+	public void M6_UnPuenteNoSeCruza()
+	{
+		using (Juego juego = Partida(new int[] {5}, new int[] {8, 8}))
+		{
+			juego.Tirar(4);
+			juego.EsperarA(() => Juego.Turno == 3, 3);
+			Assert.Equal(5, Juego.Casilla(Juego.Ficha(2, 0)));
+		}
+	}
+
+	[Fact]
+	public void M6_ConUnSeisHayQueAbrirElPuente()
+	{
+		using (Juego juego = Partida(new int[] {10, 10, 20}, nada))
+		{
+			juego.Tirar(6);
+			juego.EsperarA(() => Movible(0));
+			Assert.True(Movible(1));
+			Assert.False(Movible(2));
+			Assert.Equal(6 + 6, Destino(0));
+		}
+	}
+
+	[Theory]
+	[InlineData(0, 7)]
+	[InlineData(1, 12)]
+	public void M6_SinFichasEnCasaElSeisCuenta7O12(int seisCuenta7, int cuenta)
+	{
+		using (Juego juego = Partida(new int[] {10, 20, 30, 40}, nada, seisCuenta7))
+		{
+			juego.Tirar(6);
+			juego.EsperarA(() => Movible(0));
+			Assert.Equal(6 + cuenta, Destino(0));
+		}
+	}
+
+	[Theory]
+	[InlineData(3, false)]
+	[InlineData(2, true)]
+	public void M6_ElPasilloSeAcabaJusto(int valor, bool llega)
+	{
+		using (Juego juego = Partida(new int[] {74, 10}, nada))
+		{
+			juego.Tirar(valor);
+			juego.EsperarA(() => Movible(1));
+			Assert.Equal(llega, Movible(0));
+		}
+	}
+
+	[Fact]
+	public void M6_LaMetaCuenta10()
+	{
+		using (Juego juego = Partida(new int[] {74, 10}, nada))
+		{
+			juego.Tirar(2);
+			juego.EsperarA(() => Movible(0));
+			juego.Mover(2, 0, 76);
+			juego.EsperarA(() => Movible(1));
+			Assert.Equal(76, Juego.Casilla(Juego.Ficha(2, 0)));
+			Assert.Equal(6 + 10, Destino(1));
+			Assert.Contains("sound: 09-meta", juego.salida.ToString());
+		}
+	}
+
+	[Fact]
+	public void M6_ElTercerSeisMandaACasaLaUltimaMovida()
+	{
+		using (Juego juego = Partida(new int[] {10, 30}, nada))
+		{
+			juego.Tirar(6);
+			juego.EsperarA(() => Movible(0));
+			juego.Mover(2, 0, 16);
+			juego.Tirar(6);
+			juego.EsperarA(() => Movible(0));
+			juego.Mover(2, 0, 22);
+			juego.Tirar(6);
+			juego.EsperarA(() => Juego.Turno == 3);
+			Assert.Null(Juego.Ficha(2, 0).DevuelveCasilla());
+			Assert.Equal(30, Juego.Casilla(Juego.Ficha(2, 1)));
+		}
+	}
+}
