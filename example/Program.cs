@@ -10,7 +10,7 @@ public static class Program
 {
 	public static void Main(string[] args)
 	{
-		Application.persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Parchis");
+		Application.persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "Parchis");
 		Engine.SceneLoaded += escena => Console.WriteLine("scene: " + escena);
 		Escenas.Registrar();
 		Engine.LoadScene(args.Length > 0 ? args[0] : "Title");

@@ -14,7 +14,7 @@ namespace UnityEngine
 		public static int targetFrameRate = -1;
 
 		public static string persistentDataPath =
-			Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "unity3d");
+			Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "unity3d");
 
 		/// <summary>
 		/// The machine's language, read from LC_ALL or LANG: es gives Spanish, ca Catalan, anything
