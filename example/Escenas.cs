@@ -129,6 +129,32 @@ public static partial class Escenas
 		controlGame.colores = new Color[] {Color.red, Color.green, Color.yellow, Color.blue};
 		controlGame.GestorAvisos = avisos;
 		
+		// The pause panel lies apart, seen only by its own camera: the pause button at the
+		// right edge; "superior" (its text and yes and no buttons) slides in from the right.
+		Camara("CamaraPausa", "Untagged", 14.6f, 0, -1000, 9.6f, null).farClipPlane = 200;
+		GameObject superior = Objeto("PanelSuperior", 27.2f, 0, -900, null);
+		GameObject texto = Texto("TextoSuperior", "", 1, 3, 0, superior.transform);
+		GameObject si = Boton("Si", 1, 0, superior.transform);
+		GameObject no = Boton("No", 1, -3, superior.transform);
+		si.AddComponent<UIButton>().Text = "Si";
+		no.AddComponent<UIButton>().Text = "No";
+		GameObject inferior = Objeto("PanelInferior", 2, 0, -900, null);
+		inferior.AddComponent<Renderer>();
+		GameObject botonPausa = Boton("PauseButton", 25.5f, 8, null);
+		botonPausa.transform.position = new Vector3(25.5f, 8, -900);
+		UIButton pausa = botonPausa.AddComponent<UIButton>();
+		pausa.Text = "II";
+		PauseButtonScript pauseButtonScript = Objeto("Pausa", 0, 0, 0, null).AddComponent<PauseButtonScript>();
+		pauseButtonScript.superior = superior;
+		pauseButtonScript.inferior = inferior;
+		pauseButtonScript.PauseButton = botonPausa;
+		pauseButtonScript.TextoSuperiorContenedor = texto;
+		pauseButtonScript.botonSiContenedor = si;
+		pauseButtonScript.botonNoContenedor = no;
+		pauseButtonScript.ControlGameOb = control;
+		pausa.methodToInvoke = "PauseMenu";
+		pausa.scriptWithMethodToInvoke = pauseButtonScript;
+		
 		float[] casaX = {-10, -10, 10, 10};
 		float[] casaY = {9, -9, -9, 9};
 		for (int i = 0; i < 4; i++)

@@ -105,26 +105,26 @@ public class CasillaScript : MonoBehaviour
 		}
 		if (this.ficha1 != null)
 		{
-			if (this.ficha1.GetJugador() != _ficha.GetJugador())
-			{
-				return this.ficha1;
-			}
 			// A teammate's piece stops the search in team play; outside team play the next slot is
 			// still checked.
 			if (this.SonDelMismoEquipo(this.ficha1, _ficha) && this.JuegoPorEquipos)
 			{
 				return null;
 			}
+			if (this.ficha1.GetJugador() != _ficha.GetJugador())
+			{
+				return this.ficha1;
+			}
 		}
 		if (this.ficha2 != null)
 		{
-			if (this.ficha2.GetJugador() != _ficha.GetJugador())
-			{
-				return this.ficha2;
-			}
 			if (this.SonDelMismoEquipo(this.ficha2, _ficha) && this.JuegoPorEquipos)
 			{
 				return null;
+			}
+			if (this.ficha2.GetJugador() != _ficha.GetJugador())
+			{
+				return this.ficha2;
 			}
 		}
 		return null;

@@ -2394,6 +2394,7 @@ public class ControlGame : MonoBehaviour
 	public void HaGanado(int jugador)
 	{
 		this.aGanadoUnJugador = jugador;
+		this.AnimacionAGanado(jugador);
 	}
 
 	public void AnimacionAGanado(int jugador)
