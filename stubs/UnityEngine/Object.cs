@@ -325,11 +325,7 @@ namespace UnityEngine
 				{
 					padre.hijos.Remove(this);
 				}
-				padre = value;
-				if (padre != null)
-				{
-					padre.hijos.Add(this);
-				}
+				Colgar(value);
 				position = posicion;
 				rotation = rotacion;
 			}
