@@ -7,17 +7,15 @@ using Xunit;
 /// </summary>
 public class FlujoTests
 {
-	static readonly int[] nada = new int[0];
-
 	[Fact]
 	public void M9_CadaTurnoPasadoSeGuardaYSeReanuda()
 	{
 		using (Juego juego = new Juego())
 		{
 			Juego.GuardarOpciones(new int[] {2, 2, 0, 1}, new int[4]);
-			juego.Reanudar(2, nada, nada, new int[] {10}, new int[] {30});
+			juego.Reanudar(2, Juego.Nada, Juego.Nada, new int[] {10}, new int[] {30});
 			juego.Tirar(3);
-			juego.EsperarA(() => Juego.Ficha(2, 0).collider.enabled);
+			juego.EsperarA(() => Juego.Movible(2, 0));
 			juego.Mover(2, 0, 13);
 			juego.EsperarA(() => Juego.Turno == 3);
 			Assert.Equal(3, EasySave.loadInt("TurnoJugador"));
@@ -37,7 +35,7 @@ public class FlujoTests
 		using (Juego juego = new Juego())
 		{
 			Juego.GuardarOpciones(new int[] {1, 2, 0, 1}, new int[4]);
-			juego.Reanudar(3, new int[] {40}, nada, new int[] {76, 76, 76, 76}, new int[] {30});
+			juego.Reanudar(3, new int[] {40}, Juego.Nada, new int[] {76, 76, 76, 76}, new int[] {30});
 			juego.Tirar(3);
 			juego.Tirar(3);
 			juego.EsperarA(() => Juego.Control.state == ControlGame.State.TirarDado);
@@ -54,9 +52,9 @@ public class FlujoTests
 		using (Juego juego = new Juego())
 		{
 			Juego.GuardarOpciones(new int[] {rojo, 2, 0, 1}, new int[4]);
-			juego.Reanudar(2, new int[] {40}, nada, new int[] {76, 76, 76, 74}, new int[] {30});
+			juego.Reanudar(2, new int[] {40}, Juego.Nada, new int[] {76, 76, 76, 74}, new int[] {30});
 			juego.Tirar(2);
-			juego.EsperarA(() => Juego.Ficha(2, 3).collider.enabled);
+			juego.EsperarA(() => Juego.Movible(2, 3));
 			juego.Mover(2, 3, 76);
 			juego.EsperarA(() => EtceteraAndroid.OpenAlert != null);
 			Vector3 meta = Juego.Ficha(2, 0).transform.position;
@@ -80,12 +78,12 @@ public class FlujoTests
 		using (Juego juego = new Juego(idioma))
 		{
 			Juego.GuardarOpciones(new int[] {2, 2, 0, 1}, new int[4]);
-			juego.Reanudar(2, nada, nada, new int[] {10}, nada);
+			juego.Reanudar(2, Juego.Nada, Juego.Nada, new int[] {10}, Juego.Nada);
 			juego.Ejecutar("key Escape");
 			Assert.Equal(new string[] {pregunta, EtceteraAndroid.OpenAlert[1], si, "No"}, EtceteraAndroid.OpenAlert);
 			juego.Ejecutar("answer No");
 			juego.Tirar(3);
-			juego.EsperarA(() => Juego.Ficha(2, 0).collider.enabled);
+			juego.EsperarA(() => Juego.Movible(2, 0));
 			juego.Ejecutar("key Escape");
 			juego.Ejecutar("answer " + si);
 			juego.Esperar(0.1f);
@@ -99,7 +97,7 @@ public class FlujoTests
 		using (Juego juego = new Juego())
 		{
 			Juego.GuardarOpciones(new int[] {2, 2, 0, 1}, new int[4]);
-			juego.Reanudar(2, nada, nada, new int[] {10}, nada);
+			juego.Reanudar(2, Juego.Nada, Juego.Nada, new int[] {10}, Juego.Nada);
 			SpriteText texto = Juego.Buscar("TextoSuperior").GetComponent<SpriteText>();
 			juego.Ejecutar("tap PauseButton");
 			juego.Esperar(2);
@@ -124,7 +122,7 @@ public class FlujoTests
 		using (Juego juego = new Juego(idioma))
 		{
 			Juego.GuardarOpciones(new int[] {2, 2, 0, 1}, new int[4]);
-			juego.Reanudar(2, nada, nada, new int[] {10}, nada);
+			juego.Reanudar(2, Juego.Nada, Juego.Nada, new int[] {10}, Juego.Nada);
 			juego.Tirar(5);
 			SpriteText[] avisos = UnityEngine.Object.FindObjectsOfType(typeof(SpriteText)).Cast<SpriteText>().Where(t => t.name == "RootLabel(Clone)").ToArray();
 			Assert.Equal(new string[] {aviso}, avisos.Select(a => a.Text));

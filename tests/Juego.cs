@@ -80,6 +80,17 @@ public class Juego : IDisposable
 		return Buscar(fichas[jugador] + "(Clone)#" + (t + 1)).GetComponent<Ficha>();
 	}
 
+	public static readonly int[] Nada = new int[0];
+
+	/// <summary>
+	/// Yellow a player against blue the CPU, red and green empty.
+	/// </summary>
+	public static readonly int[] AmarilloContraAzul = {2, 2, 0, 1};
+
+	public static bool Movible(int jugador, int t) { return Ficha(jugador, t).collider.enabled; }
+
+	public static int Destino(int jugador, int t) { return Campo<int>(Ficha(jugador, t), "CasillaDeDestino"); }
+
 	public static int Turno { get { return Campo<int>(Control, "TurnoJugador"); } }
 
 	public static int Casilla(Ficha ficha) { return ficha.DevuelveCasilla() == null ? 0 : ficha.DevuelveCasilla().numero; }

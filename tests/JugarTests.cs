@@ -8,13 +8,6 @@ using Xunit;
 /// </summary>
 public class JugarTests
 {
-	static readonly int[] nada = new int[0];
-	static readonly int[] amarilloContraAzul = {2, 2, 0, 1};
-
-	static bool Movible(int jugador, int t) { return Juego.Ficha(jugador, t).collider.enabled; }
-
-	static int Destino(int jugador, int t) { return Juego.Campo<int>(Juego.Ficha(jugador, t), "CasillaDeDestino"); }
-
 	[Fact]
 	public void M2_LaPrimeraFichaSaleSola()
 	{
@@ -33,13 +26,13 @@ public class JugarTests
 	{
 		using (Juego juego = new Juego())
 		{
-			Juego.GuardarOpciones(amarilloContraAzul, new int[4]);
-			juego.Reanudar(2, nada, nada, new int[] {10}, nada);
+			Juego.GuardarOpciones(Juego.AmarilloContraAzul, new int[4]);
+			juego.Reanudar(2, Juego.Nada, Juego.Nada, new int[] {10}, Juego.Nada);
 			Assert.True(Juego.Buscar("2").collider.enabled);
 			juego.Tirar(4);
 			Assert.Contains("sound: dado", juego.salida.ToString());
-			juego.EsperarA(() => Movible(2, 0));
-			Assert.Equal(6 + 4, Destino(2, 0));
+			juego.EsperarA(() => Juego.Movible(2, 0));
+			Assert.Equal(6 + 4, Juego.Destino(2, 0));
 			Assert.False(Juego.Buscar("2").collider.enabled);
 		}
 	}
@@ -52,10 +45,10 @@ public class JugarTests
 		using (Juego juego = new Juego())
 		{
 			Juego.GuardarOpciones(new int[] {2, 2, amarillo, 1}, new int[4], autoTirar: autoTirar);
-			juego.Reanudar(2, nada, nada, new int[] {10}, nada);
+			juego.Reanudar(2, Juego.Nada, Juego.Nada, new int[] {10}, Juego.Nada);
 			Assert.False(Juego.Buscar("2").collider.enabled);
 			juego.Tirar(3);
-			juego.EsperarA(() => Movible(2, 0) || Juego.Casilla(Juego.Ficha(2, 0)) == 13);
+			juego.EsperarA(() => Juego.Movible(2, 0) || Juego.Casilla(Juego.Ficha(2, 0)) == 13);
 		}
 	}
 
@@ -64,16 +57,16 @@ public class JugarTests
 	{
 		using (Juego juego = new Juego())
 		{
-			Juego.GuardarOpciones(amarilloContraAzul, new int[4]);
-			juego.Reanudar(2, nada, nada, new int[] {10}, nada);
+			Juego.GuardarOpciones(Juego.AmarilloContraAzul, new int[4]);
+			juego.Reanudar(2, Juego.Nada, Juego.Nada, new int[] {10}, Juego.Nada);
 			juego.Ejecutar("drag 2 0,0");
 			GameObject dado = Juego.Campo<ControlGame.Dado[]>(Juego.Control, "dados")[2].dado;
 			dado.rigidbody.Sleep();
 			dado.transform.rotation = Quaternion.Euler(45, 0, 0);
 			juego.Esperar(0.6f);
 			Assert.False(dado.rigidbody.IsSleeping());
-			juego.EsperarA(() => Movible(2, 0));
-			Assert.Equal(7 - dado.GetComponent<Die_d6>().value, Destino(2, 0) - 6);
+			juego.EsperarA(() => Juego.Movible(2, 0));
+			Assert.Equal(7 - dado.GetComponent<Die_d6>().value, Juego.Destino(2, 0) - 6);
 		}
 	}
 
@@ -82,8 +75,8 @@ public class JugarTests
 	{
 		using (Juego juego = new Juego())
 		{
-			Juego.GuardarOpciones(amarilloContraAzul, new int[4]);
-			juego.Reanudar(2, nada, nada, new int[] {10}, nada);
+			Juego.GuardarOpciones(Juego.AmarilloContraAzul, new int[4]);
+			juego.Reanudar(2, Juego.Nada, Juego.Nada, new int[] {10}, Juego.Nada);
 			juego.Tirar(5);
 			juego.EsperarA(() => Juego.Turno == 3);
 			Assert.Equal(5, Juego.Casilla(Juego.Ficha(2, 1)));
@@ -96,11 +89,11 @@ public class JugarTests
 	{
 		using (Juego juego = new Juego())
 		{
-			Juego.GuardarOpciones(amarilloContraAzul, new int[4]);
-			juego.Reanudar(2, nada, nada, new int[] {5, 5}, nada);
+			Juego.GuardarOpciones(Juego.AmarilloContraAzul, new int[4]);
+			juego.Reanudar(2, Juego.Nada, Juego.Nada, new int[] {5, 5}, Juego.Nada);
 			juego.Tirar(5);
-			juego.EsperarA(() => Movible(2, 0));
-			Assert.True(Movible(2, 1));
+			juego.EsperarA(() => Juego.Movible(2, 0));
+			Assert.True(Juego.Movible(2, 1));
 			Assert.Null(Juego.Ficha(2, 2).DevuelveCasilla());
 		}
 	}
@@ -110,8 +103,8 @@ public class JugarTests
 	{
 		using (Juego juego = new Juego())
 		{
-			Juego.GuardarOpciones(amarilloContraAzul, new int[4]);
-			juego.Reanudar(2, nada, nada, nada, new int[] {30});
+			Juego.GuardarOpciones(Juego.AmarilloContraAzul, new int[4]);
+			juego.Reanudar(2, Juego.Nada, Juego.Nada, Juego.Nada, new int[] {30});
 			juego.Tirar(3);
 			juego.EsperarA(() => Juego.Turno == 3, 3);
 			Assert.True(Enumerable.Range(0, 4).All(t => Juego.Ficha(2, t).DevuelveCasilla() == null));
@@ -123,10 +116,10 @@ public class JugarTests
 	{
 		using (Juego juego = new Juego())
 		{
-			Juego.GuardarOpciones(amarilloContraAzul, new int[4]);
-			juego.Reanudar(2, nada, nada, new int[] {10}, nada);
+			Juego.GuardarOpciones(Juego.AmarilloContraAzul, new int[4]);
+			juego.Reanudar(2, Juego.Nada, Juego.Nada, new int[] {10}, Juego.Nada);
 			juego.Tirar(4);
-			juego.EsperarA(() => Movible(2, 0));
+			juego.EsperarA(() => Juego.Movible(2, 0));
 			Vector3 casilla10 = Juego.Buscar("Casilla10").transform.position;
 			
 			juego.Ejecutar("down FichaAmarilla(Clone)#1");
@@ -158,7 +151,7 @@ public class JugarTests
 		using (Juego juego = new Juego())
 		{
 			Juego.GuardarOpciones(new int[] {1, 2, 0, 2}, new int[4]);
-			juego.Reanudar(0, new int[] {roja1, roja2}, nada, new int[] {44}, nada);
+			juego.Reanudar(0, new int[] {roja1, roja2}, Juego.Nada, new int[] {44}, Juego.Nada);
 			juego.Tirar(4);
 			juego.EsperarA(() => Juego.Turno == 2);
 			// A capture is followed by the 20 it earns.
@@ -174,7 +167,7 @@ public class JugarTests
 		using (Juego juego = new Juego())
 		{
 			Juego.GuardarOpciones(new int[] {1, 2, 1, 1}, new int[4]);
-			juego.Reanudar(0, new int[] {40}, nada, new int[] {10}, new int[] {30});
+			juego.Reanudar(0, new int[] {40}, Juego.Nada, new int[] {10}, new int[] {30});
 			Vector3[] angulos = {new Vector3(0, 45, 0), new Vector3(0, -45, 0), new Vector3(0, -135, 0), new Vector3(0, -225, 0)};
 			Transform ruleta = Juego.Buscar("Rodaoret").transform;
 			juego.salida.GetStringBuilder().Clear();

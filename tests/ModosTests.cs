@@ -7,10 +7,6 @@ using Xunit;
 /// </summary>
 public class ModosTests
 {
-	static readonly int[] nada = new int[0];
-
-	static bool Movible(int jugador, int t) { return Juego.Ficha(jugador, t).collider.enabled; }
-
 	static int[] Destinos(int t)
 	{
 		Ficha ficha = Juego.Ficha(2, t);
@@ -33,7 +29,7 @@ public class ModosTests
 			Juego.GuardarOpciones(new int[] {1, 1, 0, 1}, new int[4], equipos: 1);
 			juego.Reanudar(2, new int[] {14}, new int[] {60}, new int[] {10}, new int[] {30});
 			juego.Tirar(4);
-			juego.EsperarA(() => Movible(2, 0));
+			juego.EsperarA(() => Juego.Movible(2, 0));
 			juego.Mover(2, 0, 14);
 			juego.EsperarA(() => Juego.Turno == 3);
 			Assert.Equal(14, Juego.Casilla(Juego.Ficha(0, 0)));
@@ -44,16 +40,16 @@ public class ModosTests
 	[Fact]
 	public void M7_ConDosDadosSeMueveUnoUOtroOLaSuma()
 	{
-		using (Juego juego = DosDados(nada, nada, new int[] {10}, nada))
+		using (Juego juego = DosDados(Juego.Nada, Juego.Nada, new int[] {10}, Juego.Nada))
 		{
 			juego.Tirar(3, 4);
-			juego.EsperarA(() => Movible(2, 0));
+			juego.EsperarA(() => Juego.Movible(2, 0));
 			Assert.Equal(new int[] {6 + 3, 6 + 4, 6 + 7}, Destinos(0));
 			juego.Ejecutar("down FichaAmarilla(Clone)#1");
 			Assert.Equal(3, GameObject.FindGameObjectsWithTag("Estrellita").Length);
 			juego.Ejecutar("move Casilla13");
 			juego.Ejecutar("up");
-			juego.EsperarA(() => Movible(2, 0));
+			juego.EsperarA(() => Juego.Movible(2, 0));
 			Assert.Equal(new int[] {0, 9 + 4, 0}, Destinos(0));
 			juego.Mover(2, 0, 17);
 			juego.EsperarA(() => Juego.Turno == 3);
@@ -64,7 +60,7 @@ public class ModosTests
 	[Fact]
 	public void M7_DosCincosSacanDosFichasYLosDoblesRepiten()
 	{
-		using (Juego juego = DosDados(nada, nada, nada, nada))
+		using (Juego juego = DosDados(Juego.Nada, Juego.Nada, Juego.Nada, Juego.Nada))
 		{
 			juego.Tirar(5, 5);
 			juego.EsperarA(() => Juego.Control.state == ControlGame.State.TirarDado);
@@ -76,14 +72,14 @@ public class ModosTests
 	[Fact]
 	public void M7_TrasDoblesSinFichasEnCasaCuentanLasCarasDeAbajo()
 	{
-		using (Juego juego = DosDados(nada, nada, new int[] {10, 20, 30, 40}, nada))
+		using (Juego juego = DosDados(Juego.Nada, Juego.Nada, new int[] {10, 20, 30, 40}, Juego.Nada))
 		{
 			juego.Tirar(2, 2);
-			juego.EsperarA(() => Movible(2, 0));
+			juego.EsperarA(() => Juego.Movible(2, 0));
 			juego.Mover(2, 0, 12);
-			juego.EsperarA(() => Movible(2, 0));
+			juego.EsperarA(() => Juego.Movible(2, 0));
 			juego.Mover(2, 0, 14);
-			juego.EsperarA(() => Movible(2, 0));
+			juego.EsperarA(() => Juego.Movible(2, 0));
 			Assert.Equal(new int[] {10 + 5, 10 + 5, 10 + 10}, Destinos(0));
 			Assert.Equal(2, Juego.Turno);
 		}
@@ -92,12 +88,12 @@ public class ModosTests
 	[Fact]
 	public void M7_LosTercerosDoblesMandanACasaLaUltimaMovida()
 	{
-		using (Juego juego = DosDados(nada, nada, new int[] {10, 30}, nada))
+		using (Juego juego = DosDados(Juego.Nada, Juego.Nada, new int[] {10, 30}, Juego.Nada))
 		{
 			for (int i = 0; i < 2; i++)
 			{
 				juego.Tirar(1, 1);
-				juego.EsperarA(() => Movible(2, 0));
+				juego.EsperarA(() => Juego.Movible(2, 0));
 				juego.Mover(2, 0, 12 + 2 * i);
 			}
 			juego.Tirar(1, 1);
@@ -110,15 +106,15 @@ public class ModosTests
 	[Fact]
 	public void M7_ElPremioOcupaElHuecoDeUnDado()
 	{
-		using (Juego juego = DosDados(nada, nada, new int[] {10, 30}, new int[] {14}))
+		using (Juego juego = DosDados(Juego.Nada, Juego.Nada, new int[] {10, 30}, new int[] {14}))
 		{
 			juego.Tirar(4, 3);
-			juego.EsperarA(() => Movible(2, 0));
+			juego.EsperarA(() => Juego.Movible(2, 0));
 			juego.Mover(2, 0, 14);
-			juego.EsperarA(() => Movible(2, 1));
+			juego.EsperarA(() => Juego.Movible(2, 1));
 			Assert.Equal(new int[] {0, 26 + 20, 0}, Destinos(1));
 			juego.Mover(2, 1, 50);
-			juego.EsperarA(() => Movible(2, 1));
+			juego.EsperarA(() => Juego.Movible(2, 1));
 			Assert.Equal(new int[] {0, 46 + 3, 0}, Destinos(1));
 		}
 	}
@@ -131,9 +127,9 @@ public class ModosTests
 			Juego.GuardarOpciones(new int[] {1, 1, 0, 1}, new int[4], equipos: 1);
 			juego.Reanudar(2, new int[] {40}, new int[] {60}, new int[] {76, 76, 76, 74}, new int[] {30});
 			juego.Tirar(2);
-			juego.EsperarA(() => Movible(2, 3));
+			juego.EsperarA(() => Juego.Movible(2, 3));
 			juego.Mover(2, 3, 76);
-			juego.EsperarA(() => Movible(0, 0));
+			juego.EsperarA(() => Juego.Movible(0, 0));
 			Assert.Equal(2, Juego.Turno);
 			Assert.Equal(2 + 10, Juego.Campo<int>(Juego.Ficha(0, 0), "CasillaDeDestino"));
 		}

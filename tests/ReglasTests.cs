@@ -7,18 +7,11 @@ using Xunit;
 /// </summary>
 public class ReglasTests
 {
-	static readonly int[] nada = new int[0];
-	static readonly int[] amarilloContraAzul = {2, 2, 0, 1};
-
-	static bool Movible(int t) { return Juego.Ficha(2, t).collider.enabled; }
-
-	static int Destino(int t) { return Juego.Campo<int>(Juego.Ficha(2, t), "CasillaDeDestino"); }
-
 	static Juego Partida(int[] amarillas, int[] azules, int seisCuenta7 = 0)
 	{
 		Juego juego = new Juego();
-		Juego.GuardarOpciones(amarilloContraAzul, new int[4], seisCuenta7: seisCuenta7);
-		juego.Reanudar(2, nada, nada, amarillas, azules);
+		Juego.GuardarOpciones(Juego.AmarilloContraAzul, new int[4], seisCuenta7: seisCuenta7);
+		juego.Reanudar(2, Juego.Nada, Juego.Nada, amarillas, azules);
 		return juego;
 	}
 
@@ -28,12 +21,12 @@ public class ReglasTests
 		using (Juego juego = Partida(new int[] {10, 30}, new int[] {14}))
 		{
 			juego.Tirar(4);
-			juego.EsperarA(() => Movible(0));
+			juego.EsperarA(() => Juego.Movible(2, 0));
 			juego.Mover(2, 0, 14);
-			juego.EsperarA(() => Movible(1));
+			juego.EsperarA(() => Juego.Movible(2, 1));
 			Assert.Null(Juego.Ficha(3, 0).DevuelveCasilla());
 			Assert.True(Vector3.Distance(Juego.Ficha(3, 0).transform.position, Juego.Buscar("3").transform.position) < 3);
-			Assert.Equal(26 + 20, Destino(1));
+			Assert.Equal(26 + 20, Juego.Destino(2, 1));
 			Assert.Contains("sound: 03-captura", juego.salida.ToString());
 		}
 	}
@@ -44,7 +37,7 @@ public class ReglasTests
 		using (Juego juego = Partida(new int[] {8}, new int[] {12}))
 		{
 			juego.Tirar(4);
-			juego.EsperarA(() => Movible(0));
+			juego.EsperarA(() => Juego.Movible(2, 0));
 			juego.Mover(2, 0, 12);
 			juego.EsperarA(() => Juego.Turno == 3);
 			Assert.Equal(12, Juego.Casilla(Juego.Ficha(3, 0)));
@@ -58,10 +51,10 @@ public class ReglasTests
 		using (Juego juego = new Juego())
 		{
 			Juego.GuardarOpciones(new int[] {1, 2, 0, 1}, new int[4]);
-			juego.Reanudar(2, new int[] {5}, nada, new int[] {30}, new int[] {5});
+			juego.Reanudar(2, new int[] {5}, Juego.Nada, new int[] {30}, new int[] {5});
 			juego.Tirar(5);
-			juego.EsperarA(() => Movible(0));
-			Assert.Equal(26 + 20, Destino(0));
+			juego.EsperarA(() => Juego.Movible(2, 0));
+			Assert.Equal(26 + 20, Juego.Destino(2, 0));
 			Assert.Equal(5, Juego.Casilla(Juego.Ficha(2, 1)));
 			Assert.Equal(5, Juego.Casilla(Juego.Ficha(0, 0)));
 			Assert.Null(Juego.Ficha(3, 0).DevuelveCasilla());
@@ -82,13 +75,13 @@ public class ReglasTests
 	[Fact]
 	public void M6_ConUnSeisHayQueAbrirElPuente()
 	{
-		using (Juego juego = Partida(new int[] {10, 10, 20}, nada))
+		using (Juego juego = Partida(new int[] {10, 10, 20}, Juego.Nada))
 		{
 			juego.Tirar(6);
-			juego.EsperarA(() => Movible(0));
-			Assert.True(Movible(1));
-			Assert.False(Movible(2));
-			Assert.Equal(6 + 6, Destino(0));
+			juego.EsperarA(() => Juego.Movible(2, 0));
+			Assert.True(Juego.Movible(2, 1));
+			Assert.False(Juego.Movible(2, 2));
+			Assert.Equal(6 + 6, Juego.Destino(2, 0));
 		}
 	}
 
@@ -97,11 +90,11 @@ public class ReglasTests
 	[InlineData(1, 12)]
 	public void M6_SinFichasEnCasaElSeisCuenta7O12(int seisCuenta7, int cuenta)
 	{
-		using (Juego juego = Partida(new int[] {10, 20, 30, 40}, nada, seisCuenta7))
+		using (Juego juego = Partida(new int[] {10, 20, 30, 40}, Juego.Nada, seisCuenta7))
 		{
 			juego.Tirar(6);
-			juego.EsperarA(() => Movible(0));
-			Assert.Equal(6 + cuenta, Destino(0));
+			juego.EsperarA(() => Juego.Movible(2, 0));
+			Assert.Equal(6 + cuenta, Juego.Destino(2, 0));
 		}
 	}
 
@@ -110,25 +103,25 @@ public class ReglasTests
 	[InlineData(2, true)]
 	public void M6_ElPasilloSeAcabaJusto(int valor, bool llega)
 	{
-		using (Juego juego = Partida(new int[] {74, 10}, nada))
+		using (Juego juego = Partida(new int[] {74, 10}, Juego.Nada))
 		{
 			juego.Tirar(valor);
-			juego.EsperarA(() => Movible(1));
-			Assert.Equal(llega, Movible(0));
+			juego.EsperarA(() => Juego.Movible(2, 1));
+			Assert.Equal(llega, Juego.Movible(2, 0));
 		}
 	}
 
 	[Fact]
 	public void M6_LaMetaCuenta10()
 	{
-		using (Juego juego = Partida(new int[] {74, 10}, nada))
+		using (Juego juego = Partida(new int[] {74, 10}, Juego.Nada))
 		{
 			juego.Tirar(2);
-			juego.EsperarA(() => Movible(0));
+			juego.EsperarA(() => Juego.Movible(2, 0));
 			juego.Mover(2, 0, 76);
-			juego.EsperarA(() => Movible(1));
+			juego.EsperarA(() => Juego.Movible(2, 1));
 			Assert.Equal(76, Juego.Casilla(Juego.Ficha(2, 0)));
-			Assert.Equal(6 + 10, Destino(1));
+			Assert.Equal(6 + 10, Juego.Destino(2, 1));
 			Assert.Contains("sound: 09-meta", juego.salida.ToString());
 		}
 	}
@@ -136,13 +129,13 @@ public class ReglasTests
 	[Fact]
 	public void M6_ElTercerSeisMandaACasaLaUltimaMovida()
 	{
-		using (Juego juego = Partida(new int[] {10, 30}, nada))
+		using (Juego juego = Partida(new int[] {10, 30}, Juego.Nada))
 		{
 			juego.Tirar(6);
-			juego.EsperarA(() => Movible(0));
+			juego.EsperarA(() => Juego.Movible(2, 0));
 			juego.Mover(2, 0, 16);
 			juego.Tirar(6);
-			juego.EsperarA(() => Movible(0));
+			juego.EsperarA(() => Juego.Movible(2, 0));
 			juego.Mover(2, 0, 22);
 			juego.Tirar(6);
 			juego.EsperarA(() => Juego.Turno == 3);
