@@ -434,9 +434,12 @@ namespace UnityEngine
 			if (lista != null)
 			{
 				Array copia = (Array)lista.Clone();
-				for (int i = 0; i < copia.Length && !copia.GetType().GetElementType().IsValueType; i++)
+				if (!copia.GetType().GetElementType().IsValueType)
 				{
-					copia.SetValue(Remapear(copia.GetValue(i), mapa), i);
+					for (int i = 0; i < copia.Length; i++)
+					{
+						copia.SetValue(Remapear(copia.GetValue(i), mapa), i);
+					}
 				}
 				return copia;
 			}
