@@ -119,8 +119,6 @@ public static partial class Escenas
 		rodaoret.AddComponent<Renderer>();
 		rodaoret.AddComponent<RodaoretScript>();
 		
-		Objeto("Tablero", 0, 0, 1, null).AddComponent<Renderer>();
-		
 		GameObject avisos = Objeto("GestorAvisos", 0, 0, 0, null);
 		avisos.AddComponent<AvisosScript>();
 		GameObject control = Objeto("ControlGame", 0, 0, 0, null);

@@ -57,8 +57,7 @@ public static class Prefabs
 		
 		GameObject root = new GameObject();
 		root.AddComponent<Renderer>();
-		PackedSprite sprite = root.AddComponent<PackedSprite>();
-		sprite.SetSize(6, 5);
+		root.AddComponent<PackedSprite>();
 		Resources.Register("ROOT", root);
 		
 		foreach (string nombre in buenos)

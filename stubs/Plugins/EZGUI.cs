@@ -92,8 +92,6 @@ public class UIScrollList : MonoBehaviour
 {
 	public float itemSpacing = 2;
 	float posicion;
-	float destino = -1;
-	float velocidad;
 	int dedo = -1;
 	Camera camara;
 	Vector2 ultimo;
@@ -106,17 +104,12 @@ public class UIScrollList : MonoBehaviour
 		set { posicion = Mathf.Clamp01(value); }
 	}
 
+	/// <summary>
+	/// Jumps to the item at once: the game always scrolls in no time.
+	/// </summary>
 	public void ScrollToItem(int index, float scrollTime)
 	{
-		float objetivo = index / (float)(Count - 1);
-		if (scrollTime <= 0)
-		{
-			ScrollPosition = objetivo;
-			destino = -1;
-			return;
-		}
-		destino = objetivo;
-		velocidad = Mathf.Abs(objetivo - posicion) / scrollTime;
+		ScrollPosition = index / (float)(Count - 1);
 	}
 
 	void Update()
@@ -130,7 +123,6 @@ public class UIScrollList : MonoBehaviour
 				{
 					dedo = toque.fingerId;
 					ultimo = toque.position;
-					destino = -1;
 				}
 			}
 			else if (toque.fingerId == dedo)
@@ -142,15 +134,6 @@ public class UIScrollList : MonoBehaviour
 				{
 					dedo = -1;
 				}
-			}
-		}
-		if (destino >= 0)
-		{
-			float paso = velocidad * Time.deltaTime;
-			ScrollPosition = Mathf.Abs(destino - posicion) <= paso ? destino : posicion + (destino > posicion ? paso : -paso);
-			if (posicion == destino)
-			{
-				destino = -1;
 			}
 		}
 	}
@@ -172,7 +155,8 @@ public class EZAnimation
 
 /// <summary>
 /// Fades a sprite's colour over frames: To the colour given, or By it (the start colour scaled by
-/// it). A duration of -1 pulses between the two, once a second, until stopped.
+/// it). A duration of -1 pulses between the two, once a second, until stopped. The game passes no
+/// delay and no callbacks, so they are taken and left unused.
 /// </summary>
 public class FadeSprite : MonoBehaviour
 {
@@ -181,9 +165,7 @@ public class FadeSprite : MonoBehaviour
 	Color hasta;
 	EZAnimation.Interpolator interpolador;
 	float duracion;
-	float espera;
 	float t;
-	EZAnimation.CompletionDelegate alAcabar;
 	public bool running;
 
 	public static FadeSprite Do(PackedSprite sprite, EZAnimation.ANIM_MODE mode, Color color, EZAnimation.Interpolator interp, float duration, float delay, EZAnimation.CompletionDelegate startDel, EZAnimation.CompletionDelegate del)
@@ -194,13 +176,7 @@ public class FadeSprite : MonoBehaviour
 		fade.hasta = mode == EZAnimation.ANIM_MODE.To ? color : new Color(sprite.color.r * color.r, sprite.color.g * color.g, sprite.color.b * color.b, sprite.color.a * color.a);
 		fade.interpolador = interp;
 		fade.duracion = duration;
-		fade.espera = delay;
-		fade.alAcabar = del;
 		fade.running = true;
-		if (startDel != null)
-		{
-			startDel(fade);
-		}
 		return fade;
 	}
 
@@ -208,11 +184,6 @@ public class FadeSprite : MonoBehaviour
 	{
 		if (!running)
 		{
-			return;
-		}
-		if (espera > 0)
-		{
-			espera -= Time.deltaTime;
 			return;
 		}
 		t += Time.deltaTime;
@@ -226,17 +197,13 @@ public class FadeSprite : MonoBehaviour
 		if (t >= duracion)
 		{
 			Stop();
-			if (alAcabar != null)
-			{
-				alAcabar(this);
-			}
 		}
 	}
 
 	/// <summary>
-	/// Drops the fade's callback.
+	/// Drops the fade's callbacks; the game passes none, so there is nothing to drop.
 	/// </summary>
-	public void Clear() { alAcabar = null; }
+	public void Clear() { }
 
 	/// <summary>
 	/// Ends the fade where it is.

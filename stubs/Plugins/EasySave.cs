@@ -29,7 +29,7 @@ public static class EasySave
 	/// </summary>
 	public static int[] loadIntArray(string key)
 	{
-		if (!fileExists(key) || File.ReadAllText(Ruta(key)) == "")
+		if (!fileExists(key))
 		{
 			return new int[0];
 		}

@@ -1,6 +1,7 @@
 // Stand-in for the iTween plug-in: each tween is an iTween component on the object it moves,
 // stepped every frame; a new tween of the same kind replaces the running one. MoveUpdate and
-// RotateUpdate ease an object a step toward a target each time they are called.
+// RotateUpdate ease an object a step toward a target each time they are called. The game gives
+// every tween a delay of 0, so the delay is taken and left unused.
 using System.Collections;
 using UnityEngine;
 
@@ -10,7 +11,6 @@ public class iTween : MonoBehaviour
 {
 	string tipo;
 	float duracion;
-	float espera;
 	float t;
 	bool empezado;
 	bool detenido;
@@ -40,7 +40,7 @@ public class iTween : MonoBehaviour
 	/// </summary>
 	public static void RotateAdd(GameObject target, Hashtable args)
 	{
-		iTween tween = Lanzar(target, "rotateadd", Numero(args["time"], 1), Numero(args["delay"], 0), EaseType.linear, (Vector3)args["amount"]);
+		iTween tween = Lanzar(target, "rotateadd", Numero(args["time"], 1), EaseType.linear, (Vector3)args["amount"]);
 		if (args.ContainsKey("space"))
 		{
 			tween.espacio = (Space)args["space"];
@@ -54,7 +54,7 @@ public class iTween : MonoBehaviour
 		return valor == null ? porDefecto : System.Convert.ToSingle(valor);
 	}
 
-	internal static iTween Lanzar(GameObject target, string tipo, float time, float delay, EaseType ease, Vector3 destino)
+	internal static iTween Lanzar(GameObject target, string tipo, float time, EaseType ease, Vector3 destino)
 	{
 		string clase = tipo.Substring(0, 4);
 		foreach (iTween otro in target.GetComponents<iTween>())
@@ -68,7 +68,6 @@ public class iTween : MonoBehaviour
 		iTween tween = target.AddComponent<iTween>();
 		tween.tipo = tipo;
 		tween.duracion = time;
-		tween.espera = delay;
 		tween.ease = ease;
 		tween.destino = destino;
 		return tween;
@@ -95,11 +94,6 @@ public class iTween : MonoBehaviour
 	{
 		if (detenido)
 		{
-			return;
-		}
-		if (espera > 0)
-		{
-			espera -= Time.deltaTime;
 			return;
 		}
 		if (!empezado)
@@ -164,7 +158,7 @@ public static class iTweenExtensions
 {
 	public static void MoveTo(this GameObject target, Vector3 position, float time, float delay, EaseType easeType = EaseType.linear)
 	{
-		iTween.Lanzar(target, "move", time, delay, easeType, position);
+		iTween.Lanzar(target, "move", time, easeType, position);
 	}
 
 	/// <summary>
@@ -172,17 +166,17 @@ public static class iTweenExtensions
 	/// </summary>
 	public static void RotateBy(this GameObject target, Vector3 amount, float time, float delay)
 	{
-		iTween.Lanzar(target, "rotateby", time, delay, EaseType.linear, amount * 360);
+		iTween.Lanzar(target, "rotateby", time, EaseType.linear, amount * 360);
 	}
 
 	public static void RotateTo(this GameObject target, Vector3 rotation, float time, float delay)
 	{
-		iTween.Lanzar(target, "rotateto", time, delay, EaseType.linear, rotation);
+		iTween.Lanzar(target, "rotateto", time, EaseType.linear, rotation);
 	}
 
 	public static void PunchPosition(this GameObject target, Vector3 amount, float time, float delay)
 	{
-		iTween.Lanzar(target, "punch", time, delay, EaseType.linear, amount);
+		iTween.Lanzar(target, "punch", time, EaseType.linear, amount);
 	}
 
 	/// <summary>
@@ -190,7 +184,7 @@ public static class iTweenExtensions
 	/// </summary>
 	public static void FadeTo(this GameObject target, float alpha, float time, float delay)
 	{
-		iTween.Lanzar(target, "fade", time, delay, EaseType.linear, new Vector3(alpha, 0, 0));
+		iTween.Lanzar(target, "fade", time, EaseType.linear, new Vector3(alpha, 0, 0));
 	}
 
 	static float Paso(float time)

@@ -77,10 +77,6 @@ namespace UnityEngine
 		}
 
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-
-		public static implicit operator bool(Object o) { return o != null; }
-
-		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 	}
 
 	public sealed class GameObject : Object
@@ -236,8 +232,6 @@ namespace UnityEngine
 
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
-		public string tag { get { return gameObject.tag; } }
-
 		public Collider collider { get { return gameObject.collider; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
@@ -246,8 +240,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 
 		public bool CompareTag(string tag) { return gameObject.tag == tag; }
-
-		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 
 		internal Component Copiar() { return (Component)MemberwiseClone(); }
 	}
@@ -339,8 +331,6 @@ namespace UnityEngine
 				p.hijos.Add(this);
 			}
 		}
-
-		public int childCount { get { return hijos.Count; } }
 
 		public Transform GetChild(int index) { return hijos[index]; }
 
