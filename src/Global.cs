@@ -17,38 +17,101 @@ public static class Global
 	static bool moviendoFicha;
 
 	// Each option is saved by the menu as the toggle's state; any state but 0 turns it on.
-	public static void SetPuentesmulticolor(int valor) { puentesMulticolor = valor != 0; }
-	public static bool GetPuentesmulticolor() { return puentesMulticolor; }
+	public static void SetPuentesmulticolor(int valor)
+	{
+		puentesMulticolor = valor != 0;
+	}
 
-	public static void SetDosDados(int valor) { dosDados = valor != 0; }
-	public static bool GetDosDados() { return dosDados; }
+	public static bool GetPuentesmulticolor()
+	{
+		return puentesMulticolor;
+	}
 
-	public static void SetPrimeraFichaFuera(int valor) { primeraFichaFuera = valor != 0; }
-	public static bool GetPrimeraFichaFuera() { return primeraFichaFuera; }
+	public static void SetDosDados(int valor)
+	{
+		dosDados = valor != 0;
+	}
 
-	public static void SetJuegoPorEquipos(int valor) { juegoPorEquipos = valor != 0; }
-	public static bool GetJuegoPorEquipos() { return juegoPorEquipos; }
+	public static bool GetDosDados()
+	{
+		return dosDados;
+	}
 
-	public static void SetAutoTirar(int valor) { autoTirar = valor != 0; }
-	public static bool GetAutoTirar() { return autoTirar; }
+	public static void SetPrimeraFichaFuera(int valor)
+	{
+		primeraFichaFuera = valor != 0;
+	}
 
-	public static void SetSieteVale12(int valor) { sieteVale12 = valor != 0; }
-	public static bool GetSieteVale12() { return sieteVale12; }
+	public static bool GetPrimeraFichaFuera()
+	{
+		return primeraFichaFuera;
+	}
+
+	public static void SetJuegoPorEquipos(int valor)
+	{
+		juegoPorEquipos = valor != 0;
+	}
+
+	public static bool GetJuegoPorEquipos()
+	{
+		return juegoPorEquipos;
+	}
+
+	public static void SetAutoTirar(int valor)
+	{
+		autoTirar = valor != 0;
+	}
+
+	public static bool GetAutoTirar()
+	{
+		return autoTirar;
+	}
+
+	public static void SetSieteVale12(int valor)
+	{
+		sieteVale12 = valor != 0;
+	}
+
+	public static bool GetSieteVale12()
+	{
+		return sieteVale12;
+	}
 
 	/// <summary>
 	/// tipo 0 player, 1 CPU, 2 empty seat; jugador is the seat, 0 to 3.
 	/// </summary>
-	public static void SetTipoDeJugador(int tipo, int jugador) { tipoDeJugador[jugador] = tipo; }
-	public static int GetTipoDeJugador(int jugador) { return tipoDeJugador[jugador]; }
+	public static void SetTipoDeJugador(int tipo, int jugador)
+	{
+		tipoDeJugador[jugador] = tipo;
+	}
 
-	public static void SetTipoDeDado(int tipo, int jugador) { tipoDeDado[jugador] = tipo; }
-	public static int GetTipoDeDado(int jugador) { return tipoDeDado[jugador]; }
+	public static int GetTipoDeJugador(int jugador)
+	{
+		return tipoDeJugador[jugador];
+	}
+
+	public static void SetTipoDeDado(int tipo, int jugador)
+	{
+		tipoDeDado[jugador] = tipo;
+	}
+
+	public static int GetTipoDeDado(int jugador)
+	{
+		return tipoDeDado[jugador];
+	}
 
 	/// <summary>
 	/// Set while a token is dragged, so that only one moves at a time.
 	/// </summary>
-	public static void SetMoviendoFicha(bool valor) { moviendoFicha = valor; }
-	public static bool GetMoviendoFicha() { return moviendoFicha; }
+	public static void SetMoviendoFicha(bool valor)
+	{
+		moviendoFicha = valor;
+	}
+
+	public static bool GetMoviendoFicha()
+	{
+		return moviendoFicha;
+	}
 
 	public static string GetIdioma()
 	{

@@ -144,7 +144,7 @@ namespace UnityEngine
 			for (int i = 0; i < cuantas; i++)
 			{
 				Coroutine c = rutinas[i];
-				if (c.dueño.destruido || !c.dueño.gameObject.activeInHierarchy)
+				if (c.duenyo.destruido || !c.duenyo.gameObject.activeInHierarchy)
 				{
 					c.terminada = true;
 				}
@@ -482,10 +482,10 @@ namespace UnityEngine
 			return go;
 		}
 
-		internal static Coroutine IniciarRutina(MonoBehaviour dueño, IEnumerator rutina)
+		internal static Coroutine IniciarRutina(MonoBehaviour duenyo, IEnumerator rutina)
 		{
 			Coroutine c = new Coroutine();
-			c.dueño = dueño;
+			c.duenyo = duenyo;
 			c.rutina = rutina;
 			Avanzar(c);
 			if (!c.terminada)
@@ -573,7 +573,7 @@ namespace UnityEngine
 
 	public sealed class Coroutine
 	{
-		internal MonoBehaviour dueño;
+		internal MonoBehaviour duenyo;
 		internal IEnumerator rutina;
 		internal int frameListo;
 		internal double tiempoListo;
