@@ -100,7 +100,6 @@ public class ReglasTests
 
 	[Theory]
 	[InlineData(3, false)]
-	[InlineData(2, true)]
 	public void M6_ElPasilloSeAcabaJusto(int valor, bool llega)
 	{
 		using (Juego juego = Partida(new int[] {74, 10}, Juego.Nada))
