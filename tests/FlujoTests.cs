@@ -10,10 +10,8 @@ public class FlujoTests
 	[Fact]
 	public void M9_CadaTurnoPasadoSeGuardaYSeReanuda()
 	{
-		using (Juego juego = new Juego())
+		using (Juego juego = Juego.Partida(new int[] {10}, new int[] {30}))
 		{
-			Juego.GuardarOpciones(new int[] {2, 2, 0, 1}, new int[4]);
-			juego.Reanudar(2, Juego.Nada, Juego.Nada, new int[] {10}, new int[] {30});
 			juego.Tirar(3);
 			juego.EsperarA(() => Juego.Movible(2, 0));
 			juego.Mover(2, 0, 13);
@@ -75,10 +73,8 @@ public class FlujoTests
 	[InlineData("es_ES.UTF-8", "Volver al menu principal?", "Si")]
 	public void M11_LaTeclaAtrasPreguntaSiVolverAlTitulo(string idioma, string pregunta, string si)
 	{
-		using (Juego juego = new Juego(idioma))
+		using (Juego juego = Juego.Partida(new int[] {10}, Juego.Nada, idioma: idioma))
 		{
-			Juego.GuardarOpciones(new int[] {2, 2, 0, 1}, new int[4]);
-			juego.Reanudar(2, Juego.Nada, Juego.Nada, new int[] {10}, Juego.Nada);
 			juego.Ejecutar("key Escape");
 			Assert.Equal(new string[] {pregunta, EtceteraAndroid.OpenAlert[1], si, "No"}, EtceteraAndroid.OpenAlert);
 			juego.Ejecutar("answer No");
@@ -94,10 +90,8 @@ public class FlujoTests
 	[Fact]
 	public void M11_ElPanelDePausaSaleYSeEsconde()
 	{
-		using (Juego juego = new Juego())
+		using (Juego juego = Juego.Partida(new int[] {10}, Juego.Nada))
 		{
-			Juego.GuardarOpciones(new int[] {2, 2, 0, 1}, new int[4]);
-			juego.Reanudar(2, Juego.Nada, Juego.Nada, new int[] {10}, Juego.Nada);
 			SpriteText texto = Juego.Buscar("TextoSuperior").GetComponent<SpriteText>();
 			juego.Ejecutar("tap PauseButton");
 			juego.Esperar(2);
@@ -119,10 +113,8 @@ public class FlujoTests
 	[InlineData("en_US.UTF-8", "Token out")]
 	public void M12_LosAvisosSalenEnLaEsquinaDeCadaJugador(string idioma, string aviso)
 	{
-		using (Juego juego = new Juego(idioma))
+		using (Juego juego = Juego.Partida(new int[] {10}, Juego.Nada, idioma: idioma))
 		{
-			Juego.GuardarOpciones(new int[] {2, 2, 0, 1}, new int[4]);
-			juego.Reanudar(2, Juego.Nada, Juego.Nada, new int[] {10}, Juego.Nada);
 			juego.Tirar(5);
 			SpriteText[] avisos = UnityEngine.Object.FindObjectsOfType(typeof(SpriteText)).Cast<SpriteText>().Where(t => t.name == "RootLabel(Clone)").ToArray();
 			Assert.Equal(new string[] {aviso}, avisos.Select(a => a.Text));

@@ -87,6 +87,17 @@ public class Juego : IDisposable
 	/// </summary>
 	public static readonly int[] AmarilloContraAzul = {2, 2, 0, 1};
 
+	/// <summary>
+	/// A match of yellow against blue, resumed with their tokens on the squares given.
+	/// </summary>
+	public static Juego Partida(int[] amarillas, int[] azules, int seisCuenta7 = 0, string idioma = "en_US.UTF-8")
+	{
+		Juego juego = new Juego(idioma);
+		GuardarOpciones(AmarilloContraAzul, new int[4], seisCuenta7: seisCuenta7);
+		juego.Reanudar(2, Nada, Nada, amarillas, azules);
+		return juego;
+	}
+
 	public static bool Movible(int jugador, int t) { return Ficha(jugador, t).collider.enabled; }
 
 	public static int Destino(int jugador, int t) { return Campo<int>(Ficha(jugador, t), "CasillaDeDestino"); }

@@ -24,10 +24,8 @@ public class JugarTests
 	[Fact]
 	public void M3_UnJugadorArrastraSuCasaYTiraElDado()
 	{
-		using (Juego juego = new Juego())
+		using (Juego juego = Juego.Partida(new int[] {10}, Juego.Nada))
 		{
-			Juego.GuardarOpciones(Juego.AmarilloContraAzul, new int[4]);
-			juego.Reanudar(2, Juego.Nada, Juego.Nada, new int[] {10}, Juego.Nada);
 			Assert.True(Juego.Buscar("2").collider.enabled);
 			juego.Tirar(4);
 			Assert.Contains("sound: dado", juego.salida.ToString());
@@ -55,10 +53,8 @@ public class JugarTests
 	[Fact]
 	public void M3_UnDadoQueNoSePuedeLeerSeVuelveATirar()
 	{
-		using (Juego juego = new Juego())
+		using (Juego juego = Juego.Partida(new int[] {10}, Juego.Nada))
 		{
-			Juego.GuardarOpciones(Juego.AmarilloContraAzul, new int[4]);
-			juego.Reanudar(2, Juego.Nada, Juego.Nada, new int[] {10}, Juego.Nada);
 			juego.Ejecutar("drag 2 0,0");
 			GameObject dado = Juego.Campo<ControlGame.Dado[]>(Juego.Control, "dados")[2].dado;
 			dado.rigidbody.Sleep();
@@ -73,10 +69,8 @@ public class JugarTests
 	[Fact]
 	public void M4_UnCincoSacaFicha()
 	{
-		using (Juego juego = new Juego())
+		using (Juego juego = Juego.Partida(new int[] {10}, Juego.Nada))
 		{
-			Juego.GuardarOpciones(Juego.AmarilloContraAzul, new int[4]);
-			juego.Reanudar(2, Juego.Nada, Juego.Nada, new int[] {10}, Juego.Nada);
 			juego.Tirar(5);
 			juego.EsperarA(() => Juego.Turno == 3);
 			Assert.Equal(5, Juego.Casilla(Juego.Ficha(2, 1)));
@@ -87,10 +81,8 @@ public class JugarTests
 	[Fact]
 	public void M4_ElCincoNoSacaSobreElPuentePropioYMueve()
 	{
-		using (Juego juego = new Juego())
+		using (Juego juego = Juego.Partida(new int[] {5, 5}, Juego.Nada))
 		{
-			Juego.GuardarOpciones(Juego.AmarilloContraAzul, new int[4]);
-			juego.Reanudar(2, Juego.Nada, Juego.Nada, new int[] {5, 5}, Juego.Nada);
 			juego.Tirar(5);
 			juego.EsperarA(() => Juego.Movible(2, 0));
 			Assert.True(Juego.Movible(2, 1));
@@ -101,10 +93,8 @@ public class JugarTests
 	[Fact]
 	public void M4_TodasEnCasaSinCincoPasaElTurno()
 	{
-		using (Juego juego = new Juego())
+		using (Juego juego = Juego.Partida(Juego.Nada, new int[] {30}))
 		{
-			Juego.GuardarOpciones(Juego.AmarilloContraAzul, new int[4]);
-			juego.Reanudar(2, Juego.Nada, Juego.Nada, Juego.Nada, new int[] {30});
 			juego.Tirar(3);
 			juego.EsperarA(() => Juego.Turno == 3, 3);
 			Assert.True(Enumerable.Range(0, 4).All(t => Juego.Ficha(2, t).DevuelveCasilla() == null));
@@ -114,10 +104,8 @@ public class JugarTests
 	[Fact]
 	public void M5_UnJugadorArrastraSuFichaALaEstrella()
 	{
-		using (Juego juego = new Juego())
+		using (Juego juego = Juego.Partida(new int[] {10}, Juego.Nada))
 		{
-			Juego.GuardarOpciones(Juego.AmarilloContraAzul, new int[4]);
-			juego.Reanudar(2, Juego.Nada, Juego.Nada, new int[] {10}, Juego.Nada);
 			juego.Tirar(4);
 			juego.EsperarA(() => Juego.Movible(2, 0));
 			Vector3 casilla10 = Juego.Buscar("Casilla10").transform.position;

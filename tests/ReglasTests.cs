@@ -7,18 +7,10 @@ using Xunit;
 /// </summary>
 public class ReglasTests
 {
-	static Juego Partida(int[] amarillas, int[] azules, int seisCuenta7 = 0)
-	{
-		Juego juego = new Juego();
-		Juego.GuardarOpciones(Juego.AmarilloContraAzul, new int[4], seisCuenta7: seisCuenta7);
-		juego.Reanudar(2, Juego.Nada, Juego.Nada, amarillas, azules);
-		return juego;
-	}
-
 	[Fact]
 	public void M6_MatarMandaLaVictimaACasaYCuenta20()
 	{
-		using (Juego juego = Partida(new int[] {10, 30}, new int[] {14}))
+		using (Juego juego = Juego.Partida(new int[] {10, 30}, new int[] {14}))
 		{
 			juego.Tirar(4);
 			juego.EsperarA(() => Juego.Movible(2, 0));
@@ -34,7 +26,7 @@ public class ReglasTests
 	[Fact]
 	public void M6_EnUnSeguroNoSeMata()
 	{
-		using (Juego juego = Partida(new int[] {8}, new int[] {12}))
+		using (Juego juego = Juego.Partida(new int[] {8}, new int[] {12}))
 		{
 			juego.Tirar(4);
 			juego.EsperarA(() => Juego.Movible(2, 0));
@@ -64,7 +56,7 @@ public class ReglasTests
 	[Fact]
 	public void M6_UnPuenteNoSeCruza()
 	{
-		using (Juego juego = Partida(new int[] {5}, new int[] {8, 8}))
+		using (Juego juego = Juego.Partida(new int[] {5}, new int[] {8, 8}))
 		{
 			juego.Tirar(4);
 			juego.EsperarA(() => Juego.Turno == 3, 3);
@@ -75,7 +67,7 @@ public class ReglasTests
 	[Fact]
 	public void M6_ConUnSeisHayQueAbrirElPuente()
 	{
-		using (Juego juego = Partida(new int[] {10, 10, 20}, Juego.Nada))
+		using (Juego juego = Juego.Partida(new int[] {10, 10, 20}, Juego.Nada))
 		{
 			juego.Tirar(6);
 			juego.EsperarA(() => Juego.Movible(2, 0));
@@ -90,7 +82,7 @@ public class ReglasTests
 	[InlineData(1, 12)]
 	public void M6_SinFichasEnCasaElSeisCuenta7O12(int seisCuenta7, int cuenta)
 	{
-		using (Juego juego = Partida(new int[] {10, 20, 30, 40}, Juego.Nada, seisCuenta7))
+		using (Juego juego = Juego.Partida(new int[] {10, 20, 30, 40}, Juego.Nada, seisCuenta7))
 		{
 			juego.Tirar(6);
 			juego.EsperarA(() => Juego.Movible(2, 0));
@@ -102,7 +94,7 @@ public class ReglasTests
 	[InlineData(3, false)]
 	public void M6_ElPasilloSeAcabaJusto(int valor, bool llega)
 	{
-		using (Juego juego = Partida(new int[] {74, 10}, Juego.Nada))
+		using (Juego juego = Juego.Partida(new int[] {74, 10}, Juego.Nada))
 		{
 			juego.Tirar(valor);
 			juego.EsperarA(() => Juego.Movible(2, 1));
@@ -113,7 +105,7 @@ public class ReglasTests
 	[Fact]
 	public void M6_LaMetaCuenta10()
 	{
-		using (Juego juego = Partida(new int[] {74, 10}, Juego.Nada))
+		using (Juego juego = Juego.Partida(new int[] {74, 10}, Juego.Nada))
 		{
 			juego.Tirar(2);
 			juego.EsperarA(() => Juego.Movible(2, 0));
@@ -128,7 +120,7 @@ public class ReglasTests
 	[Fact]
 	public void M6_ElTercerSeisMandaACasaLaUltimaMovida()
 	{
-		using (Juego juego = Partida(new int[] {10, 30}, Juego.Nada))
+		using (Juego juego = Juego.Partida(new int[] {10, 30}, Juego.Nada))
 		{
 			juego.Tirar(6);
 			juego.EsperarA(() => Juego.Movible(2, 0));
