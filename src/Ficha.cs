@@ -452,10 +452,10 @@ public class Ficha : MonoBehaviour
             }
             else if (CasillaDeDestino2 != 0 && tablero.DevuelveCasillaAPartirDeNumero(this.CasillaDeDestino2, jugador).seguro)
             {
-                // This branch sets the choice but does not call NewMoverACasilla.
                 MovimientoSeleccionado = 2;
                
                 CasillaScript temporal = tablero.DevuelveCasillaAPartirDeNumero(this.CasillaDeDestino2, jugador);
+                NewMoverACasilla(temporal, 2);
             }
             else if (CasillaDeDestino2!=0 && tablero.DevuelveCasillaAPartirDeNumero(this.CasillaDeDestino2, jugador)!=null)
             {
@@ -887,7 +887,7 @@ public class Ficha : MonoBehaviour
     /// </summary>
     private IEnumerator EsperarMovimiento()
     {
-        yield return new WaitForSeconds(velocidadDeMovimiento);
+        yield return new WaitForSeconds(Global.CalcularTiempoReal(velocidadDeMovimiento));
         moviendo = false;
     }
 

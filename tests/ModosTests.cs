@@ -58,6 +58,20 @@ public class ModosTests
 	}
 
 	[Fact]
+	public void M7_SinEleccionSeVaAlSeguroDelSegundoDado()
+	{
+		using (Juego juego = DosDados(Juego.Nada, Juego.Nada, new int[] {10}, Juego.Nada))
+		{
+			juego.Tirar(3, 2);
+			juego.EsperarA(() => Juego.Movible(2, 0));
+			Juego.Ficha(2, 0).MoverACasillaDeDestinoDosDados();
+			juego.EsperarA(() => Destinos(0)[1] == 0);
+			Assert.Equal(12, Juego.Casilla(Juego.Ficha(2, 0)));
+			Assert.Equal(new int[] {8 + 3, 0, 0}, Destinos(0));
+		}
+	}
+
+	[Fact]
 	public void M7_DosCincosSacanDosFichasYLosDoblesRepiten()
 	{
 		using (Juego juego = DosDados(Juego.Nada, Juego.Nada, Juego.Nada, Juego.Nada))
