@@ -42,7 +42,7 @@ public class ControlGame : MonoBehaviour
 		/// <summary>
 		/// The token the third-six penalty sends home. It is cleared when the turn passes.
 		/// </summary>
-		public Ficha ulimaFichaMovida;
+		public Ficha ultimaFichaMovida;
 		public bool onlinePlayer;
 	}
 
@@ -303,46 +303,46 @@ public class ControlGame : MonoBehaviour
 
 	public void PauseMenu()
 	{
-		string text = Global.GetIdioma();
-		string text2 = string.Empty;
-		string text3 = string.Empty;
+		string idioma = Global.GetIdioma();
+		string titulo = string.Empty;
+		string cuerpo = string.Empty;
 		// Spanish and Catalan share "Si"; only English uses "Yes". The label must match the text
 		// alertButtonClicked compares against.
 		string yesButton = "Si";
-		if (text == "es")
+		if (idioma == "es")
 		{
-			text2 = "Volver al menu principal?";
+			titulo = "Volver al menu principal?";
 		}
 		else
 		{
-			if (text == "ca")
+			if (idioma == "ca")
 			{
-				text2 = "Tornar al menu principal?";
+				titulo = "Tornar al menu principal?";
 			}
 			else
 			{
-				text2 = "Back to title?";
+				titulo = "Back to title?";
 			}
 		}
-		if (text == "es")
+		if (idioma == "es")
 		{
-			text3 = "Puedes continuar despues la partida";
+			cuerpo = "Puedes continuar despues la partida";
 		}
 		else
 		{
-			if (text == "ca")
+			if (idioma == "ca")
 			{
-				text3 = "Pots continuar la partida en qualsevol moment";
+				cuerpo = "Pots continuar la partida en qualsevol moment";
 			}
 			else
 			{
-				text3 = "The game will be saved";
+				cuerpo = "The game will be saved";
 				yesButton = "Yes";
 			}
 		}
 		// Set before the alert shows, so the button callback reads the right context.
 		this.estadoAlerts = ControlGame.EstadoAlerts.EsperandoPause;
-		EtceteraAndroid.showAlert(text2, text3, yesButton, "No");
+		EtceteraAndroid.showAlert(titulo, cuerpo, yesButton, "No");
 		this.waitingForAlert = true;
 	}
 
@@ -388,10 +388,10 @@ public class ControlGame : MonoBehaviour
 	private void Start()
 	{
 		UnityEngine.Camera.main.orthographicSize = UnityEngine.Camera.main.orthographicSize * Global.GetScaleHeight();
-		GameObject gameObject = GameObject.FindGameObjectWithTag("SecondCamera");
-		Vector3 position = gameObject.transform.position;
+		GameObject segundaCamara = GameObject.FindGameObjectWithTag("SecondCamera");
+		Vector3 position = segundaCamara.transform.position;
 		position.z = position.z * Global.GetScaleHeight();
-		gameObject.transform.position = position;
+		segundaCamara.transform.position = position;
 		this.MostrarCartelesCPU();
 		this.NextState();
 	}
@@ -401,17 +401,17 @@ public class ControlGame : MonoBehaviour
 	/// </summary>
 	private void SetGlobalValuesFromDisk()
 	{
-		int[] array = EasySave.loadIntArray("TipoDeJugador");
-		int[] array2 = EasySave.loadIntArray("TipoDeDado");
+		int[] tipoDeJugador = EasySave.loadIntArray("TipoDeJugador");
+		int[] tipoDeDado = EasySave.loadIntArray("TipoDeDado");
 
-		Global.SetTipoDeJugador(array[0], 0);
-		Global.SetTipoDeJugador(array[1], 1);
-		Global.SetTipoDeJugador(array[2], 2);
-		Global.SetTipoDeJugador(array[3], 3);
-		Global.SetTipoDeDado(array2[0], 0);
-		Global.SetTipoDeDado(array2[1], 1);
-		Global.SetTipoDeDado(array2[2], 2);
-		Global.SetTipoDeDado(array2[3], 3);
+		Global.SetTipoDeJugador(tipoDeJugador[0], 0);
+		Global.SetTipoDeJugador(tipoDeJugador[1], 1);
+		Global.SetTipoDeJugador(tipoDeJugador[2], 2);
+		Global.SetTipoDeJugador(tipoDeJugador[3], 3);
+		Global.SetTipoDeDado(tipoDeDado[0], 0);
+		Global.SetTipoDeDado(tipoDeDado[1], 1);
+		Global.SetTipoDeDado(tipoDeDado[2], 2);
+		Global.SetTipoDeDado(tipoDeDado[3], 3);
 		Global.SetPuentesmulticolor(EasySave.loadInt("PuentesMulticolor"));
 		Global.SetDosDados(EasySave.loadInt("SuperParchis"));
 		Global.SetPrimeraFichaFuera(EasySave.loadInt("PrimeraFichaFuera"));
@@ -430,18 +430,15 @@ public class ControlGame : MonoBehaviour
 		this.casas = new GameObject[4];
 		this.casasScripts = new CasaScript[4];
 		this.posicionesDados = new Vector3[4];
-		int num = 122;
-		int num2 = 90;
-		this.posicionesDados[0] = new Vector3((float)(-(float)num), (float)num2, -10f);
-		this.posicionesDados[1] = new Vector3((float)(-(float)num), (float)(-(float)num2), -10f);
-		this.posicionesDados[2] = new Vector3((float)num, (float)(-(float)num2), -10f);
-		this.posicionesDados[3] = new Vector3((float)num, (float)num2, -10f);
-		GameObject[] array = UnityEngine.GameObject.FindGameObjectsWithTag("Casa");
-		GameObject[] array2 = array;
-		for (int i = 0; i < array2.Length; i++)
+		int x = 122;
+		int y = 90;
+		this.posicionesDados[0] = new Vector3(-x, y, -10f);
+		this.posicionesDados[1] = new Vector3(-x, -y, -10f);
+		this.posicionesDados[2] = new Vector3(x, -y, -10f);
+		this.posicionesDados[3] = new Vector3(x, y, -10f);
+		foreach (GameObject casa in UnityEngine.GameObject.FindGameObjectsWithTag("Casa"))
 		{
-			GameObject gameObject = array2[i];
-			this.casas[int.Parse(gameObject.name)] = gameObject;
+			this.casas[int.Parse(casa.name)] = casa;
 		}
 		for (int j = 0; j < 4; j++)
 		{
@@ -464,63 +461,61 @@ public class ControlGame : MonoBehaviour
 		this.casillasRojo = new GameObject[73];
 		this.casillasAzul = new GameObject[73];
 		this.casillasVerde = new GameObject[73];
-		GameObject[] array = this.casillasTemporal;
-		for (int i = 0; i < array.Length; i++)
+		foreach (GameObject casilla in this.casillasTemporal)
 		{
-			GameObject gameObject = array[i];
-			this.casillas[gameObject.GetComponent<CasillaScript>().numero] = gameObject;
+			this.casillas[casilla.GetComponent<CasillaScript>().numero] = casilla;
 		}
 		// Yellow's ring starts at absolute square 5, so steps 1 to 64 cover 5 to 68 without
 		// wrapping. Its corridor continues at 69 to 76.
-		for (int j = 1; j <= 64; j++)
+		for (int paso = 1; paso <= 64; paso++)
 		{
-			this.casillasAmarillo[j] = this.casillas[j + 4];
+			this.casillasAmarillo[paso] = this.casillas[paso + 4];
 		}
-		for (int k = 65; k <= 72; k++)
+		for (int paso = 65; paso <= 72; paso++)
 		{
-			this.casillasAmarillo[k] = this.casillas[k + 4];
+			this.casillasAmarillo[paso] = this.casillas[paso + 4];
 		}
-		for (int l = 1; l <= 64; l++)
+		for (int paso = 1; paso <= 64; paso++)
 		{
 			// Wraps past square 68. For blue, step 50 is 50 + 21 = 71, so 71 - 68 gives square 3.
-			int num = l + 21;
-			if (num > 68)
+			int numeroAbsoluto = paso + 21;
+			if (numeroAbsoluto > 68)
 			{
-				num -= 68;
+				numeroAbsoluto -= 68;
 			}
-			this.casillasAzul[l] = this.casillas[num];
+			this.casillasAzul[paso] = this.casillas[numeroAbsoluto];
 		}
-		for (int m = 65; m <= 72; m++)
+		for (int paso = 65; paso <= 72; paso++)
 		{
 			// Blue's corridor is squares 93 to 100, red's is 77 to 84 and green's is 85 to 92.
 			// Each ring starts 17 squares after the previous one: 5, 22, 39, 56.
-			this.casillasAzul[m] = this.casillas[m + 28];
+			this.casillasAzul[paso] = this.casillas[paso + 28];
 		}
-		for (int n = 1; n <= 64; n++)
+		for (int paso = 1; paso <= 64; paso++)
 		{
-			int num2 = n + 38;
-			if (num2 > 68)
+			int numeroAbsoluto = paso + 38;
+			if (numeroAbsoluto > 68)
 			{
-				num2 -= 68;
+				numeroAbsoluto -= 68;
 			}
-			this.casillasRojo[n] = this.casillas[num2];
+			this.casillasRojo[paso] = this.casillas[numeroAbsoluto];
 		}
-		for (int num3 = 65; num3 <= 72; num3++)
+		for (int paso = 65; paso <= 72; paso++)
 		{
-			this.casillasRojo[num3] = this.casillas[num3 + 12];
+			this.casillasRojo[paso] = this.casillas[paso + 12];
 		}
-		for (int num4 = 1; num4 <= 64; num4++)
+		for (int paso = 1; paso <= 64; paso++)
 		{
-			int num5 = num4 + 55;
-			if (num5 > 68)
+			int numeroAbsoluto = paso + 55;
+			if (numeroAbsoluto > 68)
 			{
-				num5 -= 68;
+				numeroAbsoluto -= 68;
 			}
-			this.casillasVerde[num4] = this.casillas[num5];
+			this.casillasVerde[paso] = this.casillas[numeroAbsoluto];
 		}
-		for (int num6 = 65; num6 <= 72; num6++)
+		for (int paso = 65; paso <= 72; paso++)
 		{
-			this.casillasVerde[num6] = this.casillas[num6 + 20];
+			this.casillasVerde[paso] = this.casillas[paso + 20];
 		}
 	}
 
@@ -790,19 +785,19 @@ public class ControlGame : MonoBehaviour
 	/// </summary>
 	public Vector3 CrearPosicionDentroDeCasaParaDado(int _jugador)
 	{
-		int num = 14;
-		int num2 = 11;
+		int x = 14;
+		int y = 11;
 		int z = -9;
 		switch (_jugador)
 		{
 		case 0:
-			return new Vector3((float)(-(float)num), (float)num2, (float)z);
+			return new Vector3(-x, y, z);
 		case 1:
-			return new Vector3((float)(-(float)num), (float)(-(float)num2), (float)z);
+			return new Vector3(-x, -y, z);
 		case 2:
-			return new Vector3((float)num, (float)(-(float)num2), (float)z);
+			return new Vector3(x, -y, z);
 		case 3:
-			return new Vector3((float)num, (float)num2, (float)z);
+			return new Vector3(x, y, z);
 		// Any index outside 0 to 3 gets the origin.
 		default:
 			return Vector3.zero;
@@ -852,10 +847,8 @@ public class ControlGame : MonoBehaviour
 	/// </summary>
 	private void sacarFichaDeCasa()
 	{
-		Ficha[] fichasScripts = this.jugadores[this.TurnoJugador].fichasScripts;
-		for (int i = 0; i < fichasScripts.Length; i++)
+		foreach (Ficha ficha in this.jugadores[this.TurnoJugador].fichasScripts)
 		{
-			Ficha ficha = fichasScripts[i];
 			if (ficha.DevuelveCasilla() == null)
 			{
 				// The home count belongs to the token's original owner, which differs from the
@@ -926,28 +919,28 @@ public class ControlGame : MonoBehaviour
 				// and nothing is stored.
 				if (this.dadoAlternatiu != 0)
 				{
-					int num = this.jugadores[this.TurnoJugador].ultimoNumeroSacado;
-					int num2 = this.jugadores[this.TurnoJugador].ultimoNumeroSacado2;
+					int dado1 = this.jugadores[this.TurnoJugador].ultimoNumeroSacado;
+					int dado2 = this.jugadores[this.TurnoJugador].ultimoNumeroSacado2;
 
-					if (num != 0)
+					if (dado1 != 0)
 					{
-						this.intercanviDauAlternatiu = num;
-						num = this.dadoAlternatiu;
+						this.intercanviDauAlternatiu = dado1;
+						dado1 = this.dadoAlternatiu;
 						this.jugadores[this.TurnoJugador].ultimoNumeroSacado = this.dadoAlternatiu;
 					}
 					else
 					{
-						if (num2 != 0)
+						if (dado2 != 0)
 						{
-							this.intercanviDauAlternatiu = num2;
-							num2 = this.dadoAlternatiu;
+							this.intercanviDauAlternatiu = dado2;
+							dado2 = this.dadoAlternatiu;
 							this.jugadores[this.TurnoJugador].ultimoNumeroSacado2 = this.dadoAlternatiu;
 						}
 						else
 						{
-							if (num == 0 && num2 == 0)
+							if (dado1 == 0 && dado2 == 0)
 							{
-								num = this.dadoAlternatiu;
+								dado1 = this.dadoAlternatiu;
 								this.jugadores[this.TurnoJugador].ultimoNumeroSacado = this.dadoAlternatiu;
 							}
 						}
@@ -1010,7 +1003,7 @@ public class ControlGame : MonoBehaviour
 					{
 						UnityEngine.Debug.Log("Cambiando de jugador");
 						this.jugadores[this.TurnoJugador].numeroDeSeisesSacados = 0;
-						this.jugadores[this.TurnoJugador].ulimaFichaMovida = null;
+						this.jugadores[this.TurnoJugador].ultimaFichaMovida = null;
 						this.intercanviDauAlternatiu = 0;
 
 						// Relies on at least one seat being active; the loop stops only on an
@@ -1061,7 +1054,7 @@ public class ControlGame : MonoBehaviour
 				if (this.jugadores[this.TurnoJugador].ultimoNumeroSacado != 6)
 				{
 					this.jugadores[this.TurnoJugador].numeroDeSeisesSacados = 0;
-					this.jugadores[this.TurnoJugador].ulimaFichaMovida = null;
+					this.jugadores[this.TurnoJugador].ultimaFichaMovida = null;
 					do
 					{
 						this.TurnoJugador++;
@@ -1107,49 +1100,45 @@ public class ControlGame : MonoBehaviour
 	/// </summary>
 	private void ComprobarDestinosCasillas()
 	{
-		int num = this.jugadores[this.TurnoJugador].ultimoNumeroSacado;
+		int dado = this.jugadores[this.TurnoJugador].ultimoNumeroSacado;
 		if (this.dadoAlternatiu != 0)
 		{
-			num = this.dadoAlternatiu;
+			dado = this.dadoAlternatiu;
 			this.dadoAlternatiu = 0;
 		}
 		// With no token at home a 6 moves 7, or 12 when the saved "seisCuenta7" option is on.
-		if (num == 6 && this.jugadores[this.TurnoJugador].fichasEnCasa == 0)
+		if (dado == 6 && this.jugadores[this.TurnoJugador].fichasEnCasa == 0)
 		{
 			if (!Global.GetSieteVale12())
 			{
-				num = 7;
+				dado = 7;
 			}
 			else
 			{
-				num = 12;
+				dado = 12;
 			}
 		}
-		Ficha[] fichasScripts = this.jugadores[this.TurnoJugador].fichasScripts;
-		for (int i = 0; i < fichasScripts.Length; i++)
+		foreach (Ficha ficha in this.jugadores[this.TurnoJugador].fichasScripts)
 		{
-			Ficha ficha = fichasScripts[i];
-			ficha.CalcularPosicionDeDestino(num);
+			ficha.CalcularPosicionDeDestino(dado);
 		}
 	}
 
 	private void ComprobarDestinosCasillasDosDados()
 	{
 		UnityEngine.Debug.Log("Comprobar destinos casillas dos dados - " + this.jugadores[this.TurnoJugador].ultimoNumeroSacado + " dado 2 " + this.jugadores[this.TurnoJugador].ultimoNumeroSacado2);
-		int num = this.jugadores[this.TurnoJugador].ultimoNumeroSacado;
-		int num2 = this.jugadores[this.TurnoJugador].ultimoNumeroSacado2;
-		int num3 = 0;
+		int dado = this.jugadores[this.TurnoJugador].ultimoNumeroSacado;
+		int dado2 = this.jugadores[this.TurnoJugador].ultimoNumeroSacado2;
+		int suma = 0;
 		// The combined move exists only while both dice are unused. For example, 3 and 4 give 7,
 		// but once die 1 is spent the sum is 0.
-		if (num != 0 && num2 != 0)
+		if (dado != 0 && dado2 != 0)
 		{
-			num3 = num + num2;
+			suma = dado + dado2;
 		}
-		Ficha[] fichasScripts = this.jugadores[this.TurnoJugador].fichasScripts;
-		for (int i = 0; i < fichasScripts.Length; i++)
+		foreach (Ficha ficha in this.jugadores[this.TurnoJugador].fichasScripts)
 		{
-			Ficha ficha = fichasScripts[i];
-			ficha.CalcularPosicionDeDestinoDosDados(num, num2, num3);
+			ficha.CalcularPosicionDeDestinoDosDados(dado, dado2, suma);
 		}
 	}
 
@@ -1159,16 +1148,14 @@ public class ControlGame : MonoBehaviour
 	/// </summary>
 	private void ActivarFichas()
 	{
-		List<Ficha> list = new List<Ficha>();
-		List<Ficha> list2 = new List<Ficha>();
-		List<int> list3 = new List<int>();
-		Ficha[] fichasScripts = this.jugadores[this.TurnoJugador].fichasScripts;
-		for (int i = 0; i < fichasScripts.Length; i++)
+		List<Ficha> fichasMovibles = new List<Ficha>();
+		List<Ficha> fichasConPuente = new List<Ficha>();
+		List<int> casillasVetadas = new List<int>();
+		foreach (Ficha ficha in this.jugadores[this.TurnoJugador].fichasScripts)
 		{
-			Ficha ficha = fichasScripts[i];
 			if (ficha.TieneMovimiento())
 			{
-				list.Add(ficha);
+				fichasMovibles.Add(ficha);
 			}
 		}
 		// The blacklist from the previous call is applied once and then discarded.
@@ -1176,7 +1163,7 @@ public class ControlGame : MonoBehaviour
 		{
 			foreach (Ficha fichaVetada in this.listaNegra)
 			{
-				list.Remove(fichaVetada);
+				fichasMovibles.Remove(fichaVetada);
 			}
 			this.listaNegra = new List<Ficha>();
 		}
@@ -1186,47 +1173,47 @@ public class ControlGame : MonoBehaviour
 			// may move.
 			if (this.jugadores[this.TurnoJugador].ultimoNumeroSacado == 6)
 			{
-				foreach (Ficha fichaEnPuente in list)
+				foreach (Ficha fichaEnPuente in fichasMovibles)
 				{
 					if (fichaEnPuente.DevuelveCasilla().TengoPuente())
 					{
-						list2.Add(fichaEnPuente);
+						fichasConPuente.Add(fichaEnPuente);
 					}
 				}
 			}
 		}
 		else if (this.dadosDobles && this.jugadores[this.TurnoJugador].ultimoNumeroSacado == this.jugadores[this.TurnoJugador].ultimoNumeroSacado2)
 		{
-			foreach (Ficha fichaEnPuente in list)
+			foreach (Ficha fichaEnPuente in fichasMovibles)
 			{
 				if (fichaEnPuente.DevuelveCasilla().TengoPuente())
 				{
-					list2.Add(fichaEnPuente);
+					fichasConPuente.Add(fichaEnPuente);
 				}
 			}
 			// For each bridge square holding two movable tokens, the first one found is
 			// blacklisted. The other is the one that must move, and the blacklisted one also stays
 			// out of the next call.
-			foreach (Ficha fichaA in list2)
+			foreach (Ficha fichaA in fichasConPuente)
 			{
-				foreach (Ficha fichaB in list2)
+				foreach (Ficha fichaB in fichasConPuente)
 				{
-					if (fichaA != fichaB && fichaA.DevuelveCasilla().numero == fichaB.DevuelveCasilla().numero && !list3.Contains(fichaA.DevuelveCasilla().numero))
+					if (fichaA != fichaB && fichaA.DevuelveCasilla().numero == fichaB.DevuelveCasilla().numero && !casillasVetadas.Contains(fichaA.DevuelveCasilla().numero))
 					{
 						this.listaNegra.Add(fichaA);
-						list3.Add(fichaA.DevuelveCasilla().numero);
+						casillasVetadas.Add(fichaA.DevuelveCasilla().numero);
 					}
 				}
 			}
 			for(int j = 0; j < this.listaNegra.Count; j++ )
 			{
-				list2.Remove(this.listaNegra[j]);
+				fichasConPuente.Remove(this.listaNegra[j]);
 			}
 		}
 		// A non-empty bridge list replaces the full list.
-		if (list2.Count > 0)
+		if (fichasConPuente.Count > 0)
 		{
-			list = list2;
+			fichasMovibles = fichasConPuente;
 			this.MostrarAvisos(this.TurnoJugador, 4);
 		}
 
@@ -1234,7 +1221,7 @@ public class ControlGame : MonoBehaviour
 		{
 			// Two dice and nothing can move: both values are dropped, and a die displaced by a
 			// bonus comes back into slot 1.
-			if (list.Count == 0)
+			if (fichasMovibles.Count == 0)
 			{
 				this.MostrarAvisos(this.TurnoJugador, 3);
 				this.jugadores[this.TurnoJugador].ultimoNumeroSacado = 0;
@@ -1249,16 +1236,16 @@ public class ControlGame : MonoBehaviour
 		}
 		else
 		{
-			if (list.Count == 0)
+			if (fichasMovibles.Count == 0)
 			{
 				this.MostrarAvisos(this.TurnoJugador, 3);
 			}
 		}
 		
-		UnityEngine.Debug.Log("NUMERO DE FICHAS PARA CONTAR!!!!!!!" + list.Count);
+		UnityEngine.Debug.Log("NUMERO DE FICHAS PARA CONTAR!!!!!!!" + fichasMovibles.Count);
 		if (!this.CPU[this.TurnoJugador])
 		{
-			foreach (Ficha fichaActivable in list)
+			foreach (Ficha fichaActivable in fichasMovibles)
 			{
 				fichaActivable.activarFichasParaMover();
 			}
@@ -1268,15 +1255,15 @@ public class ControlGame : MonoBehaviour
 			// Computer in two-dice mode. Priority: capture with die 1, then die 2, then the sum;
 			// then a safe landing or a corridor move; then any token not on a safe square; then a
 			// random one.
-			bool flag = false;
-			foreach (Ficha fichaCPU in list)
+			bool movida = false;
+			foreach (Ficha fichaCPU in fichasMovibles)
 			{
 				if (fichaCPU.HayEnemigoEnDestino() && !fichaCPU.HaySeguroEnDestino())
 				{
 					UnityEngine.Debug.Log("POLLA1");
 					fichaCPU.seleccionarMovimiento(1);
 					fichaCPU.MoverACasillaDeDestinoDosDados();
-					flag = true;
+					movida = true;
 					break;
 				}
 				if (fichaCPU.HayEnemigoEnDestino2() && !fichaCPU.HaySeguroEnDestino2())
@@ -1284,7 +1271,7 @@ public class ControlGame : MonoBehaviour
 					UnityEngine.Debug.Log("POLLA2");
 					fichaCPU.seleccionarMovimiento(2);
 					fichaCPU.MoverACasillaDeDestinoDosDados();
-					flag = true;
+					movida = true;
 					break;
 				}
 				if (fichaCPU.HayEnemigoEnDestino3() && !fichaCPU.HaySeguroEnDestino3())
@@ -1292,13 +1279,13 @@ public class ControlGame : MonoBehaviour
 					UnityEngine.Debug.Log("POLLA1000");
 					fichaCPU.seleccionarMovimiento(3);
 					fichaCPU.MoverACasillaDeDestinoDosDados();
-					flag = true;
+					movida = true;
 					break;
 				}
 			}
-			if (!flag)
+			if (!movida)
 			{
-				foreach (Ficha fichaCPU in list)
+				foreach (Ficha fichaCPU in fichasMovibles)
 				{
 					// A corridor move counts only if it stays within step 72. For example, from 68
 					// a 4 reaches 72 and qualifies, but a 5 would reach 73 and does not.
@@ -1307,92 +1294,92 @@ public class ControlGame : MonoBehaviour
 						UnityEngine.Debug.Log("POLLA3");
 						fichaCPU.seleccionarMovimiento(1);
 						fichaCPU.MoverACasillaDeDestinoDosDados();
-						flag = true;
+						movida = true;
 						break;
 					}
 					else if (fichaCPU.HaySeguroEnDestino2() || (fichaCPU.GetPosicionRelativa() > 63 && fichaCPU.GetPosicionRelativa() + this.jugadores[this.TurnoJugador].ultimoNumeroSacado2 < 73 && this.jugadores[this.TurnoJugador].ultimoNumeroSacado2 > 0))
 					{
 						UnityEngine.Debug.Log("POLLA4");
-						if (!flag)
+						if (!movida)
 						{
 							fichaCPU.seleccionarMovimiento(2);
 							fichaCPU.MoverACasillaDeDestinoDosDados();
-							flag = true;
+							movida = true;
 							break;
 						}
 					}
 					else if (fichaCPU.HaySeguroEnDestino3() || (fichaCPU.GetPosicionRelativa() > 63 && fichaCPU.GetPosicionRelativa() + this.jugadores[this.TurnoJugador].ultimoNumeroSacado2 + this.jugadores[this.TurnoJugador].ultimoNumeroSacado < 73 && this.jugadores[this.TurnoJugador].ultimoNumeroSacado2 > 0 && this.jugadores[this.TurnoJugador].ultimoNumeroSacado > 0))
 					{
 						UnityEngine.Debug.Log("POLLA4");
-						if (!flag)
+						if (!movida)
 						{
 							fichaCPU.seleccionarMovimiento(3);
 							fichaCPU.MoverACasillaDeDestinoDosDados();
-							flag = true;
+							movida = true;
 							break;
 						}
 					}
 				}
 			}
-			if (!flag)
+			if (!movida)
 			{
-				foreach (Ficha fichaCPU in list)
+				foreach (Ficha fichaCPU in fichasMovibles)
 				{
 					if (!fichaCPU.EstoyEnSeguro())
 					{
 						fichaCPU.MoverACasillaDeDestinoDosDados();
-						flag = true;
+						movida = true;
 						break;
 					}
 				}
 			}
-			if (!flag && list.Count > 0)
+			if (!movida && fichasMovibles.Count > 0)
 			{
-				list[UnityEngine.Random.Range(0, list.Count)].MoverACasillaDeDestinoDosDados();
+				fichasMovibles[UnityEngine.Random.Range(0, fichasMovibles.Count)].MoverACasillaDeDestinoDosDados();
 			}
 		}
 		else
 		{
 			// Computer with one die: same priority, except a corridor token qualifies without the
 			// bound check.
-			bool flag2 = false;
-			foreach (Ficha fichaCPU in list)
+			bool movida = false;
+			foreach (Ficha fichaCPU in fichasMovibles)
 			{
 				if (fichaCPU.HayEnemigoEnDestino() && !fichaCPU.HaySeguroEnDestino())
 				{
 					fichaCPU.MoverACasillaDeDestino();
-					flag2 = true;
+					movida = true;
 					break;
 				}
 			}
-			if (!flag2)
+			if (!movida)
 			{
-				foreach (Ficha fichaCPU in list)
+				foreach (Ficha fichaCPU in fichasMovibles)
 				{
 					if (fichaCPU.HaySeguroEnDestino() || fichaCPU.GetPosicionRelativa() > 63)
 					{
 						fichaCPU.MoverACasillaDeDestino();
-						flag2 = true;
+						movida = true;
 						break;
 					}
 				}
 			}
-			if (!flag2)
+			if (!movida)
 			{
-				foreach (Ficha fichaCPU in list)
+				foreach (Ficha fichaCPU in fichasMovibles)
 				{
 					if (fichaCPU.EstoyEnSeguro())
 					{
 						continue;
 					}
 					fichaCPU.MoverACasillaDeDestino();
-					flag2 = true;
+					movida = true;
 					break;
 				}
 			}
-			if (!flag2 && list.Count > 0)
+			if (!movida && fichasMovibles.Count > 0)
 			{
-				list[UnityEngine.Random.Range(0, list.Count)].MoverACasillaDeDestino();
+				fichasMovibles[UnityEngine.Random.Range(0, fichasMovibles.Count)].MoverACasillaDeDestino();
 			}
 		}
 	}
@@ -1411,15 +1398,15 @@ public class ControlGame : MonoBehaviour
 		}
 		if (!partidaGuardada)
 		{
-			List<int> list = new List<int>();
+			List<int> jugadoresActivos = new List<int>();
 			for (int i = 0; i < 4; i++)
 			{
 				if (this.jugadores[i].activado)
 				{
-					list.Add(i);
+					jugadoresActivos.Add(i);
 				}
 			}
-			this.rodaoret.EmpezarRodaoret(list.ToArray());
+			this.rodaoret.EmpezarRodaoret(jugadoresActivos.ToArray());
 			// Empezar sets this flag when the spinner stops.
 			while (!this.EsperarRodaoret)
 			{
@@ -1461,23 +1448,23 @@ public class ControlGame : MonoBehaviour
 			{
 				int[] posicionesFichas = EasySave.loadIntArray("PosicionesCasillas");
 				int[] NumeroJugador = EasySave.loadIntArray("NumeroJugador");
-				int temp = 0;
-				int jugadors = 0;
+				int contador = 0;
+				int indiceFicha = 0;
 				// Inverse of GuardarPartida's layout. Entry i belongs to token i / 4, and
 				// NumeroJugador gives the owner; for example, entry 6 restores token 1 of seat 2.
 				// Entries of 0 are tokens at home and are skipped.
 				for (int i = 0; i < 16; i++)
 				{
-					if (temp >= 4)
+					if (contador >= 4)
 					{
-						jugadors++;
-						temp = 0;
+						indiceFicha++;
+						contador = 0;
 					}
 					if (posicionesFichas [i] != 0) {
-						this.MoverCasillaGuardada (posicionesFichas [i], NumeroJugador[i], jugadors);
+						this.MoverCasillaGuardada (posicionesFichas [i], NumeroJugador[i], indiceFicha);
 						yield return new UnityEngine.WaitForSeconds (0.3f);
 					}
-					temp++;
+					contador++;
 				}
 				this.TurnoJugador = EasySave.loadInt("TurnoJugador");
 				this.rodaoret.CambiarDeJugador(this.TurnoJugador);
@@ -1536,23 +1523,23 @@ public class ControlGame : MonoBehaviour
 	/// </summary>
 	private void GuardarPartida()
 	{
-		int[] value = new int[16];
-		int[] value2 = new int[16];
+		int[] posicionesCasillas = new int[16];
+		int[] numeroJugador = new int[16];
 		for (int i = 0; i < this.fichasScripts.Length; i++)
 		{
 			if (this.fichasScripts[i].DevuelveCasilla() != null)
 			{
-				value[i] = this.fichasScripts[i].DevuelveCasilla().numero;
+				posicionesCasillas[i] = this.fichasScripts[i].DevuelveCasilla().numero;
 			}
 			else
 			{
-				value[i] = 0;
+				posicionesCasillas[i] = 0;
 			}
 			// The original owner picks the colour path that TraductorDeCasillas uses on load.
-			value2[i] = this.fichasScripts[i].GetJugadorOriginal();
+			numeroJugador[i] = this.fichasScripts[i].GetJugadorOriginal();
 		}
-		EasySave.save(value, "PosicionesCasillas");
-		EasySave.save(value2, "NumeroJugador");
+		EasySave.save(posicionesCasillas, "PosicionesCasillas");
+		EasySave.save(numeroJugador, "NumeroJugador");
 		EasySave.saveBool(true, "PartidaGuardada");
 		EasySave.saveInt(this.TurnoJugador, "TurnoJugador");
 	}
@@ -1562,20 +1549,18 @@ public class ControlGame : MonoBehaviour
 	/// </summary>
 	private bool ComprobarSiLasFichasEstanListas()
 	{
-		int num = 0;
+		int fichasListas = 0;
 		for (int i = 0; i < 4; i++)
 		{
-			Ficha[] fichasScripts = this.jugadores[i].fichasScripts;
-			for (int j = 0; j < fichasScripts.Length; j++)
+			foreach (Ficha ficha in this.jugadores[i].fichasScripts)
 			{
-				Ficha ficha = fichasScripts[j];
 				if (ficha.GetMovimientoHecho())
 				{
-					num++;
+					fichasListas++;
 				}
 			}
 		}
-		if (num == 16)
+		if (fichasListas == 16)
 		{
 			return true;
 		}
@@ -1598,7 +1583,7 @@ public class ControlGame : MonoBehaviour
 
 	private IEnumerator SiguienteTurnoConDelay(int delay)
 	{
-		yield return new UnityEngine.WaitForSeconds((float)delay);
+		yield return new UnityEngine.WaitForSeconds(delay);
 
 		this.SiguienteTurno();
 	}
@@ -1618,20 +1603,20 @@ public class ControlGame : MonoBehaviour
 		{
 			this.audioManager.PlaySoundEffect(11, 0.6f);
 			string idioma = Global.GetIdioma();
-			string corpseText = string.Empty;
+			string bodyText = string.Empty;
 			if (idioma == "es")
 			{
-				corpseText = "Pulsa 'Ok' para volver al menu principal";
+				bodyText = "Pulsa 'Ok' para volver al menu principal";
 			}
 			else
 			{
 				if (idioma == "ca")
 				{
-					corpseText = "Polsa 'Ok' per a tornar al menu principal";
+					bodyText = "Polsa 'Ok' per a tornar al menu principal";
 				}
 				else
 				{
-					corpseText = "Press 'Ok' to go back to title";
+					bodyText = "Press 'Ok' to go back to title";
 				}
 			}
 			string titleText = "El equipo Amarillo-Rojo gana";
@@ -1677,7 +1662,7 @@ public class ControlGame : MonoBehaviour
 			// A finished game must not be offered for resume.
 			EasySave.saveBool(false, "PartidaGuardada");
 			this.estadoAlerts = ControlGame.EstadoAlerts.EsperandoFinalizado;
-			EtceteraAndroid.showAlert(titleText, corpseText, "Ok");
+			EtceteraAndroid.showAlert(titleText, bodyText, "Ok");
 			this.waitingForAlert = true;
 			// aGanadoUnEquipo is never reset, so this coroutine stays parked until the alert's
 			// button loads the title scene.
@@ -1709,7 +1694,7 @@ public class ControlGame : MonoBehaviour
 			{
 				string idioma = Global.GetIdioma();
 				string titleText = string.Empty;
-				string corpseText = string.Empty;
+				string bodyText = string.Empty;
 				if (idioma == "es")
 				{
 					titleText = "Buena partida!";
@@ -1727,29 +1712,29 @@ public class ControlGame : MonoBehaviour
 				}
 				if (idioma == "es")
 				{
-					corpseText = "Pulsa 'Ok' para volver al menu principal";
+					bodyText = "Pulsa 'Ok' para volver al menu principal";
 				}
 				else
 				{
 					if (idioma == "ca")
 					{
-						corpseText = "Polsa 'Ok' per a tornar al menu principal";
+						bodyText = "Polsa 'Ok' per a tornar al menu principal";
 					}
 					else
 					{
-						corpseText = "Press 'Ok' to go back to title";
+						bodyText = "Press 'Ok' to go back to title";
 					}
 				}
 				EasySave.saveBool(false, "PartidaGuardada");
 				this.estadoAlerts = ControlGame.EstadoAlerts.EsperandoFinalizado;
-				EtceteraAndroid.showAlert(titleText, corpseText, "Ok");
+				EtceteraAndroid.showAlert(titleText, bodyText, "Ok");
 				this.waitingForAlert = true;
 			}
 			else
 			{
 				string idioma = Global.GetIdioma();
 				string titleText = string.Empty;
-				string corpseText = string.Empty;
+				string bodyText = string.Empty;
 				string yesButton = "Si";
 				if (idioma == "es")
 				{
@@ -1768,22 +1753,22 @@ public class ControlGame : MonoBehaviour
 				}
 				if (idioma == "es")
 				{
-					corpseText = "Deseas continuar con la partida?";
+					bodyText = "Deseas continuar con la partida?";
 				}
 				else
 				{
 					if (idioma == "ca")
 					{
-						corpseText = "Vols continuar la partida?";
+						bodyText = "Vols continuar la partida?";
 					}
 					else
 					{
-						corpseText = "Continue?";
+						bodyText = "Continue?";
 						yesButton = "Yes";
 					}
 				}
 				this.estadoAlerts = ControlGame.EstadoAlerts.EsperandoContinuar;
-				EtceteraAndroid.showAlert(titleText, corpseText, yesButton, "No");
+				EtceteraAndroid.showAlert(titleText, bodyText, yesButton, "No");
 				this.waitingForAlert = true;
 			}
 			// The finished seat is skipped by the turn loop from now on.
@@ -1983,22 +1968,21 @@ public class ControlGame : MonoBehaviour
 	/// </summary>
 	public void RecibirNumeroDeDado(int numeroDado)
 	{
-		bool flag = true;
+		bool continuar = true;
 		if (this.jugadores[this.TurnoJugador].numeroDeSeisesSacados == 2 && numeroDado == 6)
 		{
-			if (this.jugadores[this.TurnoJugador].ulimaFichaMovida != null && this.jugadores[this.TurnoJugador].ulimaFichaMovida.GetPosicionRelativa() < 64 && this.jugadores[this.TurnoJugador].ulimaFichaMovida.GetPosicionRelativa() != 0 && this.jugadores[this.TurnoJugador].ulimaFichaMovida.GetJugador() == this.TurnoJugador)
+			if (this.jugadores[this.TurnoJugador].ultimaFichaMovida != null && this.jugadores[this.TurnoJugador].ultimaFichaMovida.GetPosicionRelativa() < 64 && this.jugadores[this.TurnoJugador].ultimaFichaMovida.GetPosicionRelativa() != 0 && this.jugadores[this.TurnoJugador].ultimaFichaMovida.GetJugador() == this.TurnoJugador)
 			{
-				this.jugadores[this.TurnoJugador].ulimaFichaMovida.MuertePorSeis(this.CrearPosicionDentroDeCasa(this.TurnoJugador));
+				this.jugadores[this.TurnoJugador].ultimaFichaMovida.MuertePorSeis(this.CrearPosicionDentroDeCasa(this.TurnoJugador));
 			}
-			flag = false;
+			continuar = false;
 			this.jugadores[this.TurnoJugador].ultimoNumeroSacado = 0;
 		}
 		else
 		{
 			this.jugadores[this.TurnoJugador].ultimoNumeroSacado = numeroDado;
 		}
-		float delay = 0.2f;
-		base.StartCoroutine("EsperarAQueVuelvaElDado", flag);
+		base.StartCoroutine("EsperarAQueVuelvaElDado", continuar);
 	}
 
 
@@ -2011,14 +1995,14 @@ public class ControlGame : MonoBehaviour
 		lastNumbersB = numeroDado2;
 		// A new roll allows one new flip.
 		this.chivato = false;
-		bool flag = true;
+		bool continuar = true;
 		if (this.jugadores[this.TurnoJugador].numeroDeSeisesSacados == 2 && numeroDado == numeroDado2)
 		{
-			if (this.jugadores[this.TurnoJugador].ulimaFichaMovida != null && this.jugadores[this.TurnoJugador].ulimaFichaMovida.GetPosicionRelativa() < 64 && this.jugadores[this.TurnoJugador].ulimaFichaMovida.GetPosicionRelativa() != 0 && this.jugadores[this.TurnoJugador].ulimaFichaMovida.GetJugador() == this.TurnoJugador)
+			if (this.jugadores[this.TurnoJugador].ultimaFichaMovida != null && this.jugadores[this.TurnoJugador].ultimaFichaMovida.GetPosicionRelativa() < 64 && this.jugadores[this.TurnoJugador].ultimaFichaMovida.GetPosicionRelativa() != 0 && this.jugadores[this.TurnoJugador].ultimaFichaMovida.GetJugador() == this.TurnoJugador)
 			{
-				this.jugadores[this.TurnoJugador].ulimaFichaMovida.MuertePorSeis(this.CrearPosicionDentroDeCasa(this.TurnoJugador));
+				this.jugadores[this.TurnoJugador].ultimaFichaMovida.MuertePorSeis(this.CrearPosicionDentroDeCasa(this.TurnoJugador));
 			}
-			flag = false;
+			continuar = false;
 			this.jugadores[this.TurnoJugador].ultimoNumeroSacado = 0;
 			this.jugadores[this.TurnoJugador].ultimoNumeroSacado2 = 0;
 		}
@@ -2033,8 +2017,7 @@ public class ControlGame : MonoBehaviour
 				this.dadosDobles = true;
 			}
 		}
-		float delay = 0.2f;
-		base.StartCoroutine("EsperarAQueVuelvaElDado", flag);
+		base.StartCoroutine("EsperarAQueVuelvaElDado", continuar);
 	}
 
 	/// <summary>
@@ -2043,7 +2026,7 @@ public class ControlGame : MonoBehaviour
 	/// </summary>
 	private Vector3 BuscarRotacionMasProxima(Quaternion _rotation)
 	{
-		int[] array = new int[]
+		int[] angulosRectos = new int[]
 		{
 			360,
 			-360,
@@ -2055,29 +2038,29 @@ public class ControlGame : MonoBehaviour
 			-90,
 			0
 		};
-		float[] array2 = new float[3];
-		float[] array3 = new float[3];
-		array2[0] = _rotation.eulerAngles.x;
-		array2[1] = _rotation.eulerAngles.y;
-		array2[2] = _rotation.eulerAngles.z;
-		for (int i = 0; i < array2.Length; i++)
+		float[] angulos = new float[3];
+		float[] resultado = new float[3];
+		angulos[0] = _rotation.eulerAngles.x;
+		angulos[1] = _rotation.eulerAngles.y;
+		angulos[2] = _rotation.eulerAngles.z;
+		for (int i = 0; i < angulos.Length; i++)
 		{
-			float num = 10000000f;
-			int num2 = 0;
-			for (int j = 0; j < array.Length; j++)
+			float menorDiferencia = 10000000f;
+			int masProximo = 0;
+			for (int j = 0; j < angulosRectos.Length; j++)
 			{
-				float num3 = Mathf.Abs((float)(array[j] - array2[i]));
+				float diferencia = Mathf.Abs(angulosRectos[j] - angulos[i]);
 				// The strict comparison keeps the earlier entry on a tie, so 315 becomes 360
 				// rather than 270.
-				if (num3 < num)
+				if (diferencia < menorDiferencia)
 				{
-					num = num3;
-					num2 = j;
+					menorDiferencia = diferencia;
+					masProximo = j;
 				}
 			}
-			array3[i] = (float)array[num2];
+			resultado[i] = angulosRectos[masProximo];
 		}
-		return new Vector3(array3[0], array3[1], array3[2]);
+		return new Vector3(resultado[0], resultado[1], resultado[2]);
 	}
 
 	/// <summary>
@@ -2107,10 +2090,8 @@ public class ControlGame : MonoBehaviour
 	{
 		for (int i = 0; i < 4; i++)
 		{
-			Ficha[] fichasScripts = this.jugadores[i].fichasScripts;
-			for (int j = 0; j < fichasScripts.Length; j++)
+			foreach (Ficha ficha in this.jugadores[i].fichasScripts)
 			{
-				Ficha ficha = fichasScripts[j];
 				ficha.SetMovimientoHecho(true);
 			}
 		}
@@ -2167,10 +2148,8 @@ public class ControlGame : MonoBehaviour
 	{
 		for (int i = 0; i < 4; i++)
 		{
-			Ficha[] fichasScripts = this.jugadores[i].fichasScripts;
-			for (int j = 0; j < fichasScripts.Length; j++)
+			foreach (Ficha ficha in this.jugadores[i].fichasScripts)
 			{
-				Ficha ficha = fichasScripts[j];
 				ficha.DesactivarCollider();
 			}
 		}
@@ -2280,7 +2259,7 @@ public class ControlGame : MonoBehaviour
 
 	public void AsignarUltimaFichaMovida(Ficha _ficha)
 	{
-		this.jugadores[this.TurnoJugador].ulimaFichaMovida = _ficha;
+		this.jugadores[this.TurnoJugador].ultimaFichaMovida = _ficha;
 	}
 
 	/// <summary>
@@ -2304,18 +2283,18 @@ public class ControlGame : MonoBehaviour
 		}
 		// Counts tokens standing on goal squares. The notice is skipped when all four are there,
 		// but the value is still stored.
-		int num = 0;
-		foreach (Ficha current in this.jugadores[this.TurnoJugador].fichasScripts)
+		int fichasEnMeta = 0;
+		foreach (Ficha ficha in this.jugadores[this.TurnoJugador].fichasScripts)
 		{
-			if (current.DevuelveCasilla() != null)
+			if (ficha.DevuelveCasilla() != null)
 			{
-				if (current.DevuelveCasilla().meta)
+				if (ficha.DevuelveCasilla().meta)
 				{
-					num++;
+					fichasEnMeta++;
 				}
 			}
 		}
-		if (num < 4)
+		if (fichasEnMeta < 4)
 		{
 			if (valor == 10)
 			{
@@ -2358,14 +2337,14 @@ public class ControlGame : MonoBehaviour
 			}
 		}
 		// The partner sits opposite: (seat + 2) mod 4, so 0 pairs with 2 and 1 with 3.
-		int num = jugador;
-		num += 2;
-		if (num > 3)
+		int companyero = jugador;
+		companyero += 2;
+		if (companyero > 3)
 		{
-			num -= 4;
+			companyero -= 4;
 		}
 		// Both slots now reference the same Jugador object.
-		this.jugadores[jugador] = this.jugadores[num];
+		this.jugadores[jugador] = this.jugadores[companyero];
 	}
 
 	/// <summary>
@@ -2414,15 +2393,13 @@ public class ControlGame : MonoBehaviour
 		float max = 0.7f;
 		for (int i = 0; i < 6; i++)
 		{
-			Ficha[] fichasScripts = this.fichasScripts;
-			for (int j = 0; j < fichasScripts.Length; j++)
+			foreach (Ficha ficha in this.fichasScripts)
 			{
-				Ficha _fichas = fichasScripts[j];
 				// GetJugador, not the original owner, so tokens taken over from a partner are
 				// included.
-				if (_fichas.GetJugador() == jugador)
+				if (ficha.GetJugador() == jugador)
 				{
-					_fichas.gameObject.PunchPosition(new Vector3((float)UnityEngine.Random.Range(-10, 10), (float)UnityEngine.Random.Range(-10, 10), 0f).normalized * 20f, 2f, 0f);
+					ficha.gameObject.PunchPosition(new Vector3(UnityEngine.Random.Range(-10, 10), UnityEngine.Random.Range(-10, 10), 0f).normalized * 20f, 2f, 0f);
 					yield return new UnityEngine.WaitForSeconds(UnityEngine.Random.Range(min, max));
 				}
 			}
@@ -2435,22 +2412,16 @@ public class ControlGame : MonoBehaviour
 	/// </summary>
 	private void Update()
 	{
-		Touch[] touches = Input.touches;
-		for (int i = 0; i < touches.Length; i++)
+		foreach (Touch touch in Input.touches)
 		{
-			Touch touch = touches[i];
 			if (touch.phase == TouchPhase.Began)
 			{
-				CasaScript[] array = this.casasScripts;
-				for (int j = 0; j < array.Length; j++)
+				foreach (CasaScript casaScript in this.casasScripts)
 				{
-					CasaScript casaScript = array[j];
 					casaScript.FingerGestures_OnFingerDown(touch.fingerId, touch.position);
 				}
-				Ficha[] array2 = this.fichasScripts;
-				for (int k = 0; k < array2.Length; k++)
+				foreach (Ficha ficha in this.fichasScripts)
 				{
-					Ficha ficha = array2[k];
 					ficha.FingerGestures_OnFingerDown(touch.fingerId, touch.position);
 				}
 			}
@@ -2458,17 +2429,13 @@ public class ControlGame : MonoBehaviour
 			{
 				if (touch.phase == TouchPhase.Ended)
 				{
-					CasaScript[] array3 = this.casasScripts;
-					for (int l = 0; l < array3.Length; l++)
+					foreach (CasaScript casaScript in this.casasScripts)
 					{
-						CasaScript casaScript2 = array3[l];
-						casaScript2.FingerGestures_OnFingerUp(touch.fingerId, touch.position, 0f);
+						casaScript.FingerGestures_OnFingerUp(touch.fingerId, touch.position, 0f);
 					}
-					Ficha[] array4 = this.fichasScripts;
-					for (int m = 0; m < array4.Length; m++)
+					foreach (Ficha ficha in this.fichasScripts)
 					{
-						Ficha ficha2 = array4[m];
-						ficha2.FingerGestures_OnFingerUp(touch.fingerId, touch.position, 0f);
+						ficha.FingerGestures_OnFingerUp(touch.fingerId, touch.position, 0f);
 					}
 				}
 			}
