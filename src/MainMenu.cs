@@ -556,8 +556,8 @@ public class MainMenu : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Player type codes counted here: 0 human, 1 remote, 2 machine. Needs at least one human, at
-	/// most two machines, and no machines in team mode.
+	/// Player type codes counted here: 0 human, 1 CPU, 2 empty seat. Needs at least one human, at
+	/// most two empty seats, and no empty seat in team mode.
 	/// </summary>
 	bool ComprobarOpciones() {
 		
@@ -569,8 +569,8 @@ public class MainMenu : MonoBehaviour {
 		TipoDeJugador[3] = ToogleBlue.CurAnimIndex;
 		
 		int numeroDeHumanos = 0;
-		int numeroDeRemotos = 0;
 		int numeroDeMaquinas = 0;
+		int numeroDeVacios = 0;
 		
 		bool equipos = intToBool(JuegoPorEquipos.CurAnimIndex);
 		
@@ -583,11 +583,11 @@ public class MainMenu : MonoBehaviour {
 			}
 			else if (type == 1)
 			{
-				numeroDeRemotos++;
+				numeroDeMaquinas++;
 			}
 			else if (type == 2)
 			{
-				numeroDeMaquinas++;
+				numeroDeVacios++;
 			}
 		}
 		
@@ -607,21 +607,21 @@ public class MainMenu : MonoBehaviour {
 			return false;
 			
 		}
-		if (numeroDeMaquinas > 2)
+		if (numeroDeVacios > 2)
 		{
-			string textoTodasMaquinas = "";
+			string textoDosJugadores = "";
 			if (idioma == "es") {
-				textoTodasMaquinas = "Se necesitan 2 jugadores para jugar";
+				textoDosJugadores = "Se necesitan 2 jugadores para jugar";
 			}
 			else {
-				textoTodasMaquinas = "Min. 2 players required";
+				textoDosJugadores = "Min. 2 players required";
 			}
 				
-			EtceteraAndroid.showAlert("Info", textoTodasMaquinas, "Ok");
+			EtceteraAndroid.showAlert("Info", textoDosJugadores, "Ok");
 			return false;
 			
 		}
-		if (equipos && numeroDeMaquinas > 0)
+		if (equipos && numeroDeVacios > 0)
 		{
 			
 			string textoEquipos = "";
