@@ -493,7 +493,7 @@ public class CasaScript : MonoBehaviour {
 		comprobarSiDuermeElDado = true;
 	}
 	
-	//INDICA QUE NÚMERO RIVAL SALE DEL DADO CUANDO ESTÁ AL REVÉS
+	//INDICA QUE NÚMERO REAL SALE DEL DADO CUANDO ESTÁ AL REVÉS
 	private int DadoAlReves(int numero)
 	{
 		int resultado = 0;

@@ -35,7 +35,7 @@ public class CasillaScript : MonoBehaviour
 
 	private Vector3 posicionFicha2;
 
-	private bool PunteMulticolor;
+	private bool PuenteMulticolor;
 
 	private ControlGame tablero;
 	private EaseType myEaseType = EaseType.easeInOutExpo;
@@ -44,7 +44,7 @@ public class CasillaScript : MonoBehaviour
 	private void Start()
 	{
 		this.JuegoPorEquipos = Global.GetJuegoPorEquipos();
-		this.PunteMulticolor = Global.GetPuentesmulticolor();
+		this.PuenteMulticolor = Global.GetPuentesmulticolor();
 		float d = 0.5f;
 		if (this.horizontal)
 		{
@@ -453,7 +453,7 @@ public class CasillaScript : MonoBehaviour
 		{
 			return false;
 		}
-		if (this.PunteMulticolor)
+		if (this.PuenteMulticolor)
 		{
 			return true;
 		}
@@ -498,7 +498,7 @@ public class CasillaScript : MonoBehaviour
 		{
 			return true;
 		}
-		if (this.PunteMulticolor)
+		if (this.PuenteMulticolor)
 		{
 			return true;
 		}

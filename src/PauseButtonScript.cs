@@ -46,9 +46,8 @@ public class PauseButtonScript : MonoBehaviour {
 		// Both panels ease toward their target every frame; the flag only picks the targets.
 		if (menuFuera)
 		{
-			superior.gameObject.MoveUpdate(new Vector3(25
-				, 0, zPos), 1f);
-			inferior.gameObject.MoveUpdate(new Vector3(26 - 26 + 4, 0, zPos), 1);
+			superior.gameObject.MoveUpdate(new Vector3(25, 0, zPos), 1f);
+			inferior.gameObject.MoveUpdate(new Vector3(4, 0, zPos), 1);
 		}
 		else {
 			superior.gameObject.MoveUpdate(new Vector3(27.2f, 0, zPos), 1);

@@ -39,9 +39,9 @@ public class RodaoretScript : MonoBehaviour
     {
         // Debo mostrar quien será el jugador que empiece la partida
 
-        int white = Random.Range(0, jugadores.Length);
+        int indice = Random.Range(0, jugadores.Length);
 
-        jugadorAlQueLetoca = jugadores[white];
+        jugadorAlQueLetoca = jugadores[indice];
 
         transform.localEulerAngles = colores[jugadorAlQueLetoca];
 
