@@ -8,7 +8,7 @@ using Xunit;
 public class FlujoTests
 {
 	[Fact]
-	public void M9_CadaTurnoPasadoSeGuardaYSeReanuda()
+	public void CadaTurnoPasadoSeGuardaYSeReanuda()
 	{
 		using (Juego juego = Juego.Partida(new int[] {10}, new int[] {30}))
 		{
@@ -28,7 +28,7 @@ public class FlujoTests
 	}
 
 	[Fact]
-	public void M9_UnJugadorQueAcaboNoVuelveAJugarAlReanudar()
+	public void UnJugadorQueAcaboNoVuelveAJugarAlReanudar()
 	{
 		using (Juego juego = new Juego())
 		{
@@ -45,7 +45,7 @@ public class FlujoTests
 	[InlineData(0, "All-in", "Yes", "TestDice")]
 	[InlineData(0, "All-in", "No", "Title")]
 	[InlineData(2, "Good game!", "Ok", "Title")]
-	public void M10_AlAcabarUnJugadorSePreguntaOSeTermina(int rojo, string titulo, string respuesta, string escena)
+	public void AlAcabarUnJugadorSePreguntaOSeTermina(int rojo, string titulo, string respuesta, string escena)
 	{
 		using (Juego juego = new Juego())
 		{
@@ -71,7 +71,7 @@ public class FlujoTests
 	[Theory]
 	[InlineData("en_US.UTF-8", "Back to title?", "Yes")]
 	[InlineData("es_ES.UTF-8", "Volver al menu principal?", "Si")]
-	public void M11_LaTeclaAtrasPreguntaSiVolverAlTitulo(string idioma, string pregunta, string si)
+	public void LaTeclaAtrasPreguntaSiVolverAlTitulo(string idioma, string pregunta, string si)
 	{
 		using (Juego juego = Juego.Partida(new int[] {10}, Juego.Nada, idioma: idioma))
 		{
@@ -88,7 +88,7 @@ public class FlujoTests
 	}
 
 	[Fact]
-	public void M11_ElPanelDePausaSaleYSeEsconde()
+	public void ElPanelDePausaSaleYSeEsconde()
 	{
 		using (Juego juego = Juego.Partida(new int[] {10}, Juego.Nada))
 		{
@@ -111,7 +111,7 @@ public class FlujoTests
 	[InlineData("es_ES.UTF-8", "Sale ficha")]
 	[InlineData("ca_ES.UTF-8", "Surt fitxa")]
 	[InlineData("en_US.UTF-8", "Token out")]
-	public void M12_LosAvisosSalenEnLaEsquinaDeCadaJugador(string idioma, string aviso)
+	public void LosAvisosSalenEnLaEsquinaDeCadaJugador(string idioma, string aviso)
 	{
 		using (Juego juego = Juego.Partida(new int[] {10}, Juego.Nada, idioma: idioma))
 		{

@@ -9,7 +9,7 @@ using Xunit;
 public class JugarTests
 {
 	[Fact]
-	public void M2_LaPrimeraFichaSaleSola()
+	public void LaPrimeraFichaSaleSola()
 	{
 		using (Juego juego = new Juego())
 		{
@@ -22,7 +22,7 @@ public class JugarTests
 	}
 
 	[Fact]
-	public void M3_UnJugadorArrastraSuCasaYTiraElDado()
+	public void UnJugadorArrastraSuCasaYTiraElDado()
 	{
 		using (Juego juego = Juego.Partida(new int[] {10}, Juego.Nada))
 		{
@@ -38,7 +38,7 @@ public class JugarTests
 	[Theory]
 	[InlineData(1, 0)]
 	[InlineData(0, 1)]
-	public void M3_LaCPUYElTiroAutomaticoTiranSolos(int amarillo, int autoTirar)
+	public void LaCPUYElTiroAutomaticoTiranSolos(int amarillo, int autoTirar)
 	{
 		using (Juego juego = new Juego())
 		{
@@ -51,7 +51,7 @@ public class JugarTests
 	}
 
 	[Fact]
-	public void M3_UnDadoQueNoSePuedeLeerSeVuelveATirar()
+	public void UnDadoQueNoSePuedeLeerSeVuelveATirar()
 	{
 		using (Juego juego = Juego.Partida(new int[] {10}, Juego.Nada))
 		{
@@ -67,7 +67,7 @@ public class JugarTests
 	}
 
 	[Fact]
-	public void M4_UnCincoSacaFicha()
+	public void UnCincoSacaFicha()
 	{
 		using (Juego juego = Juego.Partida(new int[] {10}, Juego.Nada))
 		{
@@ -79,7 +79,7 @@ public class JugarTests
 	}
 
 	[Fact]
-	public void M4_ElCincoNoSacaSobreElPuentePropioYMueve()
+	public void ElCincoNoSacaSobreElPuentePropioYMueve()
 	{
 		using (Juego juego = Juego.Partida(new int[] {5, 5}, Juego.Nada))
 		{
@@ -91,7 +91,7 @@ public class JugarTests
 	}
 
 	[Fact]
-	public void M4_TodasEnCasaSinCincoPasaElTurno()
+	public void TodasEnCasaSinCincoPasaElTurno()
 	{
 		using (Juego juego = Juego.Partida(Juego.Nada, new int[] {30}))
 		{
@@ -102,7 +102,7 @@ public class JugarTests
 	}
 
 	[Fact]
-	public void M5_UnJugadorArrastraSuFichaALaEstrella()
+	public void UnJugadorArrastraSuFichaALaEstrella()
 	{
 		using (Juego juego = Juego.Partida(new int[] {10}, Juego.Nada))
 		{
@@ -134,7 +134,7 @@ public class JugarTests
 	[InlineData(40, 42, 44)]
 	[InlineData(41, 42, 46)]
 	[InlineData(41, 43, 45)]
-	public void M5_LaCPUPrefiereMatarYLuegoElSeguro(int roja1, int roja2, int esperada)
+	public void LaCPUPrefiereMatarYLuegoElSeguro(int roja1, int roja2, int esperada)
 	{
 		using (Juego juego = new Juego())
 		{
@@ -150,7 +150,7 @@ public class JugarTests
 	}
 
 	[Fact]
-	public void M13_CadaPasoSuenaUnaVozYLaRuletaSenyalaAQuienTira()
+	public void CadaPasoSuenaUnaVozYLaRuletaSenyalaAQuienTira()
 	{
 		using (Juego juego = new Juego())
 		{

@@ -22,7 +22,7 @@ public class ModosTests
 	}
 
 	[Fact]
-	public void M8_LosCompanyerosNoSeMatan()
+	public void LosCompanyerosNoSeMatan()
 	{
 		using (Juego juego = new Juego())
 		{
@@ -38,7 +38,7 @@ public class ModosTests
 	}
 
 	[Fact]
-	public void M7_ConDosDadosSeMueveUnoUOtroOLaSuma()
+	public void ConDosDadosSeMueveUnoUOtroOLaSuma()
 	{
 		using (Juego juego = DosDados(Juego.Nada, Juego.Nada, new int[] {10}, Juego.Nada))
 		{
@@ -58,7 +58,7 @@ public class ModosTests
 	}
 
 	[Fact]
-	public void M7_SinEleccionSeVaAlSeguroDelSegundoDado()
+	public void SinEleccionSeVaAlSeguroDelSegundoDado()
 	{
 		using (Juego juego = DosDados(Juego.Nada, Juego.Nada, new int[] {10}, Juego.Nada))
 		{
@@ -72,7 +72,7 @@ public class ModosTests
 	}
 
 	[Fact]
-	public void M7_DosCincosSacanDosFichasYLosDoblesRepiten()
+	public void DosCincosSacanDosFichasYLosDoblesRepiten()
 	{
 		using (Juego juego = DosDados(Juego.Nada, Juego.Nada, Juego.Nada, Juego.Nada))
 		{
@@ -84,7 +84,7 @@ public class ModosTests
 	}
 
 	[Fact]
-	public void M7_TrasDoblesSinFichasEnCasaCuentanLasCarasDeAbajo()
+	public void TrasDoblesSinFichasEnCasaCuentanLasCarasDeAbajo()
 	{
 		using (Juego juego = DosDados(Juego.Nada, Juego.Nada, new int[] {10, 20, 30, 40}, Juego.Nada))
 		{
@@ -100,7 +100,7 @@ public class ModosTests
 	}
 
 	[Fact]
-	public void M7_LosTercerosDoblesMandanACasaLaUltimaMovida()
+	public void LosTercerosDoblesMandanACasaLaUltimaMovida()
 	{
 		using (Juego juego = DosDados(Juego.Nada, Juego.Nada, new int[] {10, 30}, Juego.Nada))
 		{
@@ -118,7 +118,7 @@ public class ModosTests
 	}
 
 	[Fact]
-	public void M7_ElPremioOcupaElHuecoDeUnDado()
+	public void ElPremioOcupaElHuecoDeUnDado()
 	{
 		using (Juego juego = DosDados(Juego.Nada, Juego.Nada, new int[] {10, 30}, new int[] {14}))
 		{
@@ -134,7 +134,7 @@ public class ModosTests
 	}
 
 	[Fact]
-	public void M8_QuienAcabaJuegaConLasFichasDeSuCompanyero()
+	public void QuienAcabaJuegaConLasFichasDeSuCompanyero()
 	{
 		using (Juego juego = new Juego())
 		{
@@ -150,7 +150,7 @@ public class ModosTests
 	}
 
 	[Fact]
-	public void M8_GanaElEquipoCuandoAcabanLosDos()
+	public void GanaElEquipoCuandoAcabanLosDos()
 	{
 		using (Juego juego = new Juego())
 		{

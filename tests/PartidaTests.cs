@@ -5,7 +5,7 @@ using Xunit;
 public class PartidaTests
 {
 	[Fact]
-	public void M1_LaPartidaSeMontaConLasOpcionesGuardadas()
+	public void LaPartidaSeMontaConLasOpcionesGuardadas()
 	{
 		using (Juego juego = new Juego())
 		{

@@ -8,7 +8,7 @@ using Xunit;
 public class ReglasTests
 {
 	[Fact]
-	public void M6_MatarMandaLaVictimaACasaYCuenta20()
+	public void MatarMandaLaVictimaACasaYCuenta20()
 	{
 		using (Juego juego = Juego.Partida(new int[] {10, 30}, new int[] {14}))
 		{
@@ -24,7 +24,7 @@ public class ReglasTests
 	}
 
 	[Fact]
-	public void M6_EnUnSeguroNoSeMata()
+	public void EnUnSeguroNoSeMata()
 	{
 		using (Juego juego = Juego.Partida(new int[] {8}, new int[] {12}))
 		{
@@ -38,7 +38,7 @@ public class ReglasTests
 	}
 
 	[Fact]
-	public void M6_AlSalirSeMataALaUltimaQueLlegoALaSalida()
+	public void AlSalirSeMataALaUltimaQueLlegoALaSalida()
 	{
 		using (Juego juego = new Juego())
 		{
@@ -54,7 +54,7 @@ public class ReglasTests
 	}
 
 	[Fact]
-	public void M6_UnPuenteNoSeCruza()
+	public void UnPuenteNoSeCruza()
 	{
 		using (Juego juego = Juego.Partida(new int[] {5}, new int[] {8, 8}))
 		{
@@ -65,7 +65,7 @@ public class ReglasTests
 	}
 
 	[Fact]
-	public void M6_ConUnSeisHayQueAbrirElPuente()
+	public void ConUnSeisHayQueAbrirElPuente()
 	{
 		using (Juego juego = Juego.Partida(new int[] {10, 10, 20}, Juego.Nada))
 		{
@@ -80,7 +80,7 @@ public class ReglasTests
 	[Theory]
 	[InlineData(0, 7)]
 	[InlineData(1, 12)]
-	public void M6_SinFichasEnCasaElSeisCuenta7O12(int seisCuenta7, int cuenta)
+	public void SinFichasEnCasaElSeisCuenta7O12(int seisCuenta7, int cuenta)
 	{
 		using (Juego juego = Juego.Partida(new int[] {10, 20, 30, 40}, Juego.Nada, seisCuenta7))
 		{
@@ -92,7 +92,7 @@ public class ReglasTests
 
 	[Theory]
 	[InlineData(3, false)]
-	public void M6_ElPasilloSeAcabaJusto(int valor, bool llega)
+	public void ElPasilloSeAcabaJusto(int valor, bool llega)
 	{
 		using (Juego juego = Juego.Partida(new int[] {74, 10}, Juego.Nada))
 		{
@@ -103,7 +103,7 @@ public class ReglasTests
 	}
 
 	[Fact]
-	public void M6_LaMetaCuenta10()
+	public void LaMetaCuenta10()
 	{
 		using (Juego juego = Juego.Partida(new int[] {74, 10}, Juego.Nada))
 		{
@@ -118,7 +118,7 @@ public class ReglasTests
 	}
 
 	[Fact]
-	public void M6_ElTercerSeisMandaACasaLaUltimaMovida()
+	public void ElTercerSeisMandaACasaLaUltimaMovida()
 	{
 		using (Juego juego = Juego.Partida(new int[] {10, 30}, Juego.Nada))
 		{

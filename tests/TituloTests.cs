@@ -20,7 +20,7 @@ public class TituloTests
 	}
 
 	[Fact]
-	public void T1_LosPanelesSeRecorrenConSusSonidos()
+	public void LosPanelesSeRecorrenConSusSonidos()
 	{
 		using (Juego juego = new Juego())
 		{
@@ -41,7 +41,7 @@ public class TituloTests
 	}
 
 	[Fact]
-	public void T2_LasOpcionesSeGuardanAlEmpezarYSeRecuperan()
+	public void LasOpcionesSeGuardanAlEmpezarYSeRecuperan()
 	{
 		using (Juego juego = new Juego())
 		{
@@ -75,7 +75,7 @@ public class TituloTests
 	}
 
 	[Fact]
-	public void T3_LasComprobacionesAvisanYNoGuardanNada()
+	public void LasComprobacionesAvisanYNoGuardanNada()
 	{
 		using (Juego juego = new Juego())
 		{
@@ -102,7 +102,7 @@ public class TituloTests
 	[Theory]
 	[InlineData("es_ES.UTF-8", "Esperando publicidad", "Sin conexion?")]
 	[InlineData("en_GB.UTF-8", "Waiting for advertisement", "No internet conexion?")]
-	public void T4_EmpezarBorraLaPartidaGuardadaYEsperaLaPublicidad(string idioma, string espera, string sinConexion)
+	public void EmpezarBorraLaPartidaGuardadaYEsperaLaPublicidad(string idioma, string espera, string sinConexion)
 	{
 		using (Juego juego = new Juego(idioma))
 		{
@@ -122,7 +122,7 @@ public class TituloTests
 	}
 
 	[Fact]
-	public void T5_ContinuarSoloConUnaPartidaGuardada()
+	public void ContinuarSoloConUnaPartidaGuardada()
 	{
 		using (Juego juego = new Juego())
 		{
@@ -147,7 +147,7 @@ public class TituloTests
 	[InlineData("es_ES.UTF-8", "http://es.wikipedia.org/wiki/Parchis", "Reglas Superparchis")]
 	[InlineData("ca_ES.UTF-8", "http://es.wikipedia.org/wiki/Parchis", null)]
 	[InlineData("en_US.UTF-8", "http://en.wikipedia.org/wiki/Parchis", "American Edition Rules")]
-	public void T6_WikipediaYReglasSegunElIdioma(string idioma, string direccion, string reglas)
+	public void WikipediaYReglasSegunElIdioma(string idioma, string direccion, string reglas)
 	{
 		using (Juego juego = new Juego(idioma))
 		{
@@ -164,7 +164,7 @@ public class TituloTests
 	}
 
 	[Fact]
-	public void T7_LaTeclaAtrasSale()
+	public void LaTeclaAtrasSale()
 	{
 		using (Juego juego = new Juego())
 		{
@@ -177,7 +177,7 @@ public class TituloTests
 	[Theory]
 	[InlineData("en_US.UTF-8", new int[] {7, 8, 5, 4}, "Player")]
 	[InlineData("es_ES.UTF-8", new int[] {2, 3, 1, 0}, "Jugador")]
-	public void T8_EnInglesCambianLosSpritesYLasEtiquetas(string idioma, int[] sprites, string jugador)
+	public void EnInglesCambianLosSpritesYLasEtiquetas(string idioma, int[] sprites, string jugador)
 	{
 		using (Juego juego = new Juego(idioma))
 		{
@@ -189,7 +189,7 @@ public class TituloTests
 	}
 
 	[Fact]
-	public void T9_LaEstrellaGira()
+	public void LaEstrellaGira()
 	{
 		using (Juego juego = new Juego())
 		{
@@ -202,7 +202,7 @@ public class TituloTests
 	}
 
 	[Fact]
-	public void NT1_NewTitleMuestraCuatroCuadrosConSuTexto()
+	public void NewTitleMuestraCuatroCuadrosConSuTexto()
 	{
 		using (Juego juego = new Juego())
 		{
