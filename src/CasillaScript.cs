@@ -45,16 +45,16 @@ public class CasillaScript : MonoBehaviour
 	{
 		this.JuegoPorEquipos = Global.GetJuegoPorEquipos();
 		this.PuenteMulticolor = Global.GetPuentesmulticolor();
-		float d = 0.5f;
+		float distancia = 0.5f;
 		if (this.horizontal)
 		{
-			this.posicionFicha1 = new Vector3(d, 0f, 0f) + base.transform.position;
-			this.posicionFicha2 = new Vector3(-d, 0f, 0f) + base.transform.position;
+			this.posicionFicha1 = new Vector3(distancia, 0f, 0f) + base.transform.position;
+			this.posicionFicha2 = new Vector3(-distancia, 0f, 0f) + base.transform.position;
 		}
 		else
 		{
-			this.posicionFicha1 = new Vector3(0f, d, 0f) + base.transform.position;
-			this.posicionFicha2 = new Vector3(0f, -d, 0f) + base.transform.position;
+			this.posicionFicha1 = new Vector3(0f, distancia, 0f) + base.transform.position;
+			this.posicionFicha2 = new Vector3(0f, -distancia, 0f) + base.transform.position;
 		}
 		this.tablero = GameObject.FindGameObjectWithTag("Script").GetComponent<ControlGame>();
 	}
@@ -153,21 +153,21 @@ public class CasillaScript : MonoBehaviour
 		{
 			return this.ficha1;
 		}
-		int num = 0;
+		int companyeros = 0;
 		if (this.JuegoPorEquipos && this.SonDelMismoEquipo(this.ficha1, _ficha))
 		{
-			num++;
+			companyeros++;
 		}
 		if (this.JuegoPorEquipos && this.SonDelMismoEquipo(this.ficha2, _ficha))
 		{
-			num++;
+			companyeros++;
 		}
 		// Both occupants are teammates of the mover, so the second slot is the one given up.
-		if (num == 2)
+		if (companyeros == 2)
 		{
 			return this.ficha2;
 		}
-		if (num == 1)
+		if (companyeros == 1)
 		{
 			if (this.SonDelMismoEquipo(this.ficha1, _ficha))
 			{

@@ -397,17 +397,17 @@ public class MainMenu : MonoBehaviour {
 			
 			// Seconds left of a 25 second limit, e.g. 7.6 s after starting it shows 17s; below 5 a
 			// no-connection hint is added, below 0 the wait ends.
-			float conter = 25 -( Time.timeSinceLevelLoad - startTime);
+			float segundosRestantes = 25 -( Time.timeSinceLevelLoad - startTime);
 			if (Global.GetIdioma() == "es") {
-				auxText.Text = "Esperando publicidad \n " + ((int) conter).ToString() + "s";
-				if (conter < 5)   auxText.Text = auxText.Text + " \n\n Sin conexion?";
+				auxText.Text = "Esperando publicidad \n " + ((int) segundosRestantes).ToString() + "s";
+				if (segundosRestantes < 5)   auxText.Text = auxText.Text + " \n\n Sin conexion?";
 				
 			}else {
-				auxText.Text = "Waiting for advertisement \n " + ((int) conter).ToString() + "s";
-				if (conter < 5)   auxText.Text = auxText.Text + " \n\n No internet conexion?";
+				auxText.Text = "Waiting for advertisement \n " + ((int) segundosRestantes).ToString() + "s";
+				if (segundosRestantes < 5)   auxText.Text = auxText.Text + " \n\n No internet conexion?";
 			}
 			
-			if (conter < 0) waitForAd = false;
+			if (segundosRestantes < 0) waitForAd = false;
 			yield return 0;
 		}
 			
